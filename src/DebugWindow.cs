@@ -1,0 +1,81 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using TaltaNia;
+
+namespace TaltaNia
+{
+    /// <summary>
+    /// デバッグ中間ウィンドウクラス
+    /// </summary>
+    class DebugWindow
+    {
+        DebugWindowForm debugWindowForm;
+
+        /// <summary>
+        /// デバッグウィンドウの表示有無
+        /// </summary>
+        private bool isDebugWindowShow { get; set; }
+
+        /// <summary>
+        /// 初期化処理
+        /// </summary>
+        public DebugWindow()
+        {
+            // The debug window is enabled only when this marker file exists when the object is
+            // created; it is not checked again later.
+            if (System.IO.File.Exists("C:\\ExampleVendor\\TaltaNia\\DebugWindow.dbg"))
+            {
+                //デバッグ用ファイルがあれば、デバッグウィンドウを表示させる
+                isDebugWindowShow = true;
+            }
+            else
+            {
+                //デバッグ用ファイルがなければ、デバッグウィンドウを表示させない
+                isDebugWindowShow = false;
+            }
+        }
+
+        /// <summary>
+        /// デバッグウィンドウの表示要求を行う
+        /// </summary>
+        public async void DebugWindowShowRequest()
+        {
+            if (isDebugWindowShow)
+            {
+                debugWindowForm = new DebugWindowForm();
+                // ShowDialog runs on a thread-pool thread, so this method returns without blocking
+                // its caller while the dialog stays open.
+                await Task.Run(() =>
+                {
+                    return debugWindowForm.ShowDialog();
+                });
+            }
+        }
+
+        /// <summary>
+        /// 文字列追加
+        /// </summary>
+        /// <param name="text"></param>
+        public void DebugWindowSet(string text)
+        {
+            if (isDebugWindowShow)
+            {
+                // Text is passed through BeginInvoke to the form's thread; calling this before
+                // DebugWindowShowRequest leaves debugWindowForm null.
+                debugWindowForm.BeginInvoke(new DebugWindowForm.MessageSetTextCallback(debugWindowForm.MessageSetText), new object[] { debugWindowForm.MessageBox.Text + text });
+            }
+        }
+
+        /// <summary>
+        /// デバッグウィンドウの終了処理を行う
+        /// </summary>
+        public void DebugWindowCloseRequest()
+        {
+            if (debugWindowForm != null)
+            {
+                debugWindowForm.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace TaltaNia
+{
+    /// <summary>
+    /// 計測データ。
+    /// </summary>
+    public class MeasurementData
+    {
+        public UInt16 Speed { get; set; }
+        public UInt16 Engine { get; set; }
+        public UInt32 Distance { get; set; }
+
+        public MeasurementData()
+        {
+            Speed = 65535;
+            Engine = 0;
+            Distance = 0;
+        }
+    }
+}
