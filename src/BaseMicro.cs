@@ -1946,7 +1946,7 @@ namespace TaltaNia
                 parseData.DigiTachoType = type;
 
                 // 読み取り管理者
-                parseData.ReadAdmin = AdminData.LoginAdminData.Name;
+                parseData.ReadAdmin = AdminData.LoginAdminData?.Name;
 
                 // 読み取り日時
                 parseData.ReadTimestamp = readTimestamp;
@@ -2030,7 +2030,7 @@ namespace TaltaNia
                 parseData.DigiTachoType = type;
 
                 // 読み取り管理者
-                parseData.ReadAdmin = AdminData.LoginAdminData.Name;
+                parseData.ReadAdmin = AdminData.LoginAdminData?.Name;
 
                 // 読み取り日時
                 parseData.ReadTimestamp = readTimestamp;
@@ -2253,7 +2253,7 @@ namespace TaltaNia
             try {
                 if (removeDataList != null) {
                     foreach (var parse in removeDataList.Value) {
-                        File.Delete(parse + ".sdd");
+                        File.Delete(parse.Path + ".sdd");
                     }
                 }
             }

@@ -1,6 +1,5 @@
 namespace TaltaNia
 {
-    using TaltaNia.Properties;
     using System;
     using System.Collections.Generic;
     using System.Linq;

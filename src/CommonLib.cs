@@ -6,12 +6,11 @@ namespace TaltaNia
     using System.Reflection;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
-    using TaltaNia.Properties;
 
     /// <summary>
     /// 機能で使用する処理の宣言、定義を行う
     /// </summary>
-    public class CommonLib
+    public static class CommonLib
     {
         #region PUBLIC_METHOD
 
@@ -32,7 +31,7 @@ namespace TaltaNia
         /// </summary>
         /// <param name="count">C時間に変換する(1970/1/1からの累積0.5秒数)</param>
         /// <returns>yyyy/MM/dd HH:mm:ss形式の時刻</returns>
-        public static DateTime ToDateTimeFromSec05Count(uint count)
+        public static DateTime ToDateTimeFromSec05Count(this uint count)
         {
             // Each count is half a second. For example, count 3 gives 1.5 seconds after the base.
             double sec = count / 2.0;
@@ -44,11 +43,24 @@ namespace TaltaNia
         /// </summary>
         /// <param name="time">yyyy/MM/dd HH:mm:ss形式の時刻</param>
         /// <returns>C時間(1970/1/1からの累積秒数)</returns>
-        public static uint ToCTime(DateTime time)
+        public static uint ToCTime(this DateTime time)
         {
             // The cast truncates any fractional second. For example, base plus 2.9 seconds gives
             // 2.
             return (uint)(time - Constants.Times.DeviceDefaultTimeStamp).TotalSeconds;
+        }
+
+        /// <summary>
+        /// リストの2つの要素を入れ替える
+        /// </summary>
+        /// <param name="list">リスト</param>
+        /// <param name="index1">入れ替える要素1</param>
+        /// <param name="index2">入れ替える要素2</param>
+        public static void Swap<T>(this System.Collections.Generic.List<T> list, int index1, int index2)
+        {
+            T work = list[index1];
+            list[index1] = list[index2];
+            list[index2] = work;
         }
 
         /// <summary>

@@ -263,7 +263,7 @@ namespace TaltaNia
                                         // + ".sudf"; for example "A.hudf" record 3 becomes
                                         // "A_00000003.sudf". FileMode.Create overwrites an
                                         // existing file of that name.
-                                        using (System.IO.FileStream fsWrite = new System.IO.FileStream(path + "\\" + System.IO.Path.GetFileNameWithoutExtension(filePath) + "_" + string.Format("{0:00000000}", splitNo) + ".sudf", System.IO.FileMode.Create))
+                                        using (System.IO.FileStream fsWrite = new System.IO.FileStream(System.IO.Path.Combine(path, System.IO.Path.GetFileNameWithoutExtension(filePath) + "_" + string.Format("{0:00000000}", splitNo) + ".sudf"), System.IO.FileMode.Create))
                                         {
                                             fsWrite.Write(splitData, 0, splitData.Length);
                                         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using _ = TaltaNia.Void;
 
 namespace TaltaNia
 {
@@ -61,8 +62,10 @@ namespace TaltaNia
 						ReadTimestamp = parseData.ReadTimestamp,
 						DriveNo = parseData.DriveNo,
 						DriverCode = parseData.DriverCode,
+						DriverName = parseData.DriverName,
 						AssistantCode = parseData.AssistantCode,
 						CarCode = parseData.CarCode,
+						CarName = parseData.CarName,
 						DigiTachoID = parseData.DigiTachoID,
 						RecStartTimestamp = parseData.RecStartTimestamp,
 						RecStopTimestamp = parseData.RecStopTimestamp,
@@ -75,6 +78,7 @@ namespace TaltaNia
 						MaxSpeed = parseData.MaxSpeed,
 						MaxDriveTimeSpan = parseData.MaxDriveTimeSpan,
 						AreaCode1 = parseData.AreaCode1,
+						AreaName1 = parseData.AreaName1,
 						AreaCode2 = parseData.AreaCode2,
 						AreaCode3 = parseData.AreaCode3,
 						AreaCode4 = parseData.AreaCode4,
@@ -382,7 +386,7 @@ namespace TaltaNia
 		/// Fields must be read in exactly the order writeOptionFile writes them. Strings use
 		/// BinaryReader's length prefix. Any exception, including a short file, gives ReadFailure.
 		/// </summary>
-		private static ReturnValue<OptionData> readOptionFile(string path)
+		internal static ReturnValue<OptionData> readOptionFile(string path)
 		{
 			try
 			{

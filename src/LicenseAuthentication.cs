@@ -1,14 +1,8 @@
 using System;
 using System.Windows.Forms;
 using TaltaNia.Data;
-using Constants;
 using System.IO;
 using System.Management;
-using Dao.Entity;
-using Dao.ExClass;
-using Dao.Query;
-using Dao.Entity.Common;
-using System.Data.SqlTypes;
 
 namespace TaltaNia
 {
@@ -385,7 +379,7 @@ namespace TaltaNia
 					Log.TraceLog.Write("LCS認証非運用中。");
 
 					// LCS未認証
-					Message.Show("9999", DisplayID.LisenceAuthenticateForm, rvResult.OriginReturnLocation.ClassID, rvResult.OriginReturnLocation.FileLineNumber, MessageBoxButtons.OK);
+					Message.Show("9999", Constants.DisplayID.LisenceAuthenticateForm, rvResult.OriginReturnLocation.ClassID, rvResult.OriginReturnLocation.FileLineNumber, MessageBoxButtons.OK);
 
 					return;
 				}
@@ -394,7 +388,7 @@ namespace TaltaNia
 
                 // With licence operation active, Value is used as the message ID, so every result
                 // passed in needs a message code in Value and a non-null OriginReturnLocation.
-                Message.Show(rvResult.Value, DisplayID.LisenceAuthenticateForm, rvResult.OriginReturnLocation.ClassID, rvResult.OriginReturnLocation.FileLineNumber, MessageBoxButtons.OK);
+                Message.Show(rvResult.Value, Constants.DisplayID.LisenceAuthenticateForm, rvResult.OriginReturnLocation.ClassID, rvResult.OriginReturnLocation.FileLineNumber, MessageBoxButtons.OK);
 
             }
             catch (Exception)

@@ -33,6 +33,15 @@ namespace TaltaNia
         public static Log TraceLog;
         public static Log ErrorLog;
 
+        /// <summary>
+        /// ログレベル（Write の skipFrames に渡す値。Info = 1 は呼び出し元のクラス名を出力する）
+        /// </summary>
+        public enum LOG_LEVEL
+        {
+            /// <summary>情報</summary>
+            Info = 1
+        }
+
         private static DebugWindow debugWindow;
 
         /// <summary>

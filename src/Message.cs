@@ -780,7 +780,7 @@ namespace TaltaNia
         /// <param name="dispID">画面ID</param>
         /// <param name="buttonType">表示するボタンのスタイルのタイプ</param>
         /// <param name="skipFrames">コールスタックを遡る回数</param>
-        public static DialogResult Show(string msgID, Constants.DisplayID dispID, MessageBoxButtons buttonType, int skipFrames = 1)
+        public static DialogResult Show(string msgID, Constants.DisplayID dispID, MessageBoxButtons buttonType = MessageBoxButtons.OK, int skipFrames = 1)
         {
             // One is added to skipFrames so the lookup steps over this wrapper as well. With the
             // default of 1, the recorded class and line are those of the code that called Show,
@@ -825,7 +825,7 @@ namespace TaltaNia
         /// <param name="buttonType">表示するボタンのスタイルのタイプ</param>
         /// <param name="insertStr">インサートする文字列</param>
         public static DialogResult ShowFormat(string msgID, Constants.DisplayID dispID, Constants.ClassID classID, int lineNumber,
-                                              MessageBoxButtons buttonType, string[] insertStr)
+                                              MessageBoxButtons buttonType, params string[] insertStr)
         {
             // The finally writes the exit log even when string.Format or MessageBox.Show throws.
             // The exception still propagates to the caller.

@@ -528,9 +528,7 @@ namespace TaltaNia
                 {
                     //未解析のSUDFファイルを検索する
                     string[] sudfPaths = new string[] { };
-                    // Folders come from a new PathSettings and not ConfigData.Settings.Path, so
-                    // both must list the same folders for this to see the same files.
-                    PathSettings pathSettings = new PathSettings();
+                    PathSettings pathSettings = ConfigData.Settings.Path;
                     foreach (string deviceFolderPath in pathSettings.readFolderPaths)
                     {
                         string[] deleteSudfPaths = Directory.GetFiles(deviceFolderPath, "*.sudf");

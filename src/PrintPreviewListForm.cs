@@ -167,7 +167,7 @@ namespace TaltaNia
                 hederTitle.Text = "検索結果データ一覧表　　　";
                 headerDate1.Text = "集計期間：" + createAggregateSpan();
                 headerDate2.Text = "検索条件：" + createSearchCondition();
-                headerTime1.Text = "管理者名：" + CommonLib.ChangeBrackets(AdminData.LoginAdminData.Name);
+                headerTime1.Text = "管理者名：" + CommonLib.ChangeBrackets(AdminData.LoginAdminData?.Name);
                 // The time is taken when the document is built on load, not when the printer runs.
                 headerTime2.Text = "印刷日時：" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 

@@ -28,6 +28,14 @@ namespace TaltaNia
         {
             return new ReturnValue<T>(errorCode, default(T), 2);
         }
+
+        /// <summary>
+        /// 戻り値のないReturnValueを生成する実装
+        /// </summary>
+        public static ReturnValue<Void> CreateDefault(ErrorCode errorCode)
+        {
+            return new ReturnValue<Void>(errorCode, null, 2);
+        }
     }
 
     /// <summary>
@@ -131,6 +139,19 @@ namespace TaltaNia
         {
             // 引数のReturenCodeとnullの組み合わせで戻り値を生成する
             return Wrap(errorCode, default(U), skipFrames);
+        }
+
+        /// <summary>
+        /// ReturnValueをラッピングして、ReturnHistoryを拡張する
+        /// 自分のエラーコードがpassCodeならそのまま、それ以外はotherCodeに置き換える
+        /// </summary>
+        /// <typeparam name="U">戻り値の型</typeparam>
+        /// <param name="passCode">そのまま返すエラーコード</param>
+        /// <param name="otherCode">それ以外の場合のエラーコード</param>
+        /// <param name="skipFrames">ソースコードの場所スキップ数（スタック情報の数）</param>
+        public ReturnValue<U> WrapDefalut<U>(ErrorCode passCode, ErrorCode otherCode, int skipFrames = 2)
+        {
+            return Wrap(ReturnCode == passCode ? passCode : otherCode, default(U), skipFrames);
         }
 
         /// <summary>
