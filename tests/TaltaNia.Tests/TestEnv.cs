@@ -34,11 +34,29 @@ namespace TaltaNia.Tests
             Directory.CreateDirectory(ConfigData.Settings.Path.RecDataFolderFullPath);
             Directory.CreateDirectory(ConfigData.Settings.Path.OnlineFolderPath);
             Constants.Files.CarCodeRelationFilePath = Path.Combine(ConfigData.Settings.Path.DataFolder, Constants.Files.CARCODE_RELATION_FILENAME);
+            Constants.Files.CarCodeRelationDiffConfirmationFilePath = Path.Combine(ConfigData.Settings.Path.DataFolder, Constants.Files.CARCODE_RELATION_DIFF_CONFIRMATION_FILENAME);
             AdminData.Read();
             CrewData.Read();
             CarData.Read();
             AreaData.Read();
             return root;
+        }
+    }
+
+    /// <summary>
+    /// 画面の部品を探す
+    /// </summary>
+    internal static class Ui
+    {
+        /// <summary>表示文字でボタンを押す</summary>
+        public static void Click(Control parent, string text)
+        {
+            All(parent).OfType<Button>().Single(b => b.Text == text).PerformClick();
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
     }
 
