@@ -22,7 +22,6 @@ namespace TaltaNia.Tests
         public CardTests()
         {
             TestEnv.Reset();
-            Constants.Files.CarCodeRelationDiffConfirmationFilePath = Path.Combine(ConfigData.Settings.Path.DataFolder, Constants.Files.CARCODE_RELATION_DIFF_CONFIRMATION_FILENAME);
             NoiseDisposeSettingData.settingData = new NoiseDisposeSettingData();
             // オンラインフォルダが空のとき、カードから読むのはGETアドミンで起動した場合のみ
             Program.StartUpMode = Program.StartUpModeType.NORMAL_MODE_GET_ADMIN;
