@@ -466,7 +466,7 @@ namespace TaltaNia
                     // 走行距離・エンジン・速度データ.
                     if (condition.GraphMode == GraphMode.TwentyFourHour)
                     {
-                        ret = GetDispRangeGraphData(utcOffset, DisplayScope.Sec360);
+                        ret = GetDispRangeGraphData(utcOffset, (DisplayScope)condition.Scope);
                         utcOffset += (int)condition.Scope;
                     }
 
@@ -474,7 +474,7 @@ namespace TaltaNia
                     // 走行距離・エンジン・速度データ.
                     else if (condition.GraphMode == GraphMode.EightHour)
                     {
-                        ret = GetDispRangeGraphData(utcOffset, DisplayScope.Sec60);
+                        ret = GetDispRangeGraphData(utcOffset, (DisplayScope)condition.Scope);
                         utcOffset += (int)condition.Scope;
                     }
 

@@ -1012,7 +1012,7 @@ namespace TaltaNia
                                 Minor.ItemFont, Minor.ItemDataPX, Minor.ReadTimePY);
 
                 // 保存管理者
-                drawString(CommonLib.ChangeBrackets(op.ReadAdmin), Minor.ItemDataMaxLength,
+                drawString(CommonLib.ChangeBrackets(op.ReadAdmin ?? string.Empty), Minor.ItemDataMaxLength,
                                 Minor.ItemFont, Minor.ItemDataPX, Minor.AdminiPY);
 
 

@@ -328,6 +328,12 @@ namespace C1.Win.C1Chart
             }
             using (var pen = new Pen(series.LineStyle.Color, series.LineStyle.Thickness))
             {
+                // 全点が同じピクセルになる短い線 (例: 高さ1の棒) も1点として見えるようにする
+                if (Array.TrueForAll(points, p => p == points[0]))
+                {
+                    g.FillRectangle(pen.Brush, points[0].X, points[0].Y, series.LineStyle.Thickness, series.LineStyle.Thickness);
+                    return;
+                }
                 g.DrawLines(pen, points);
             }
         }

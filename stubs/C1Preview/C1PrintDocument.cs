@@ -367,8 +367,10 @@ namespace C1.C1Preview
                 {
                     if (item.Kind == PageItemKind.Text)
                     {
+                        // タグを置き換えた後、エスケープされた角カッコ \[ \] を [ ] に戻す
                         item.Text = item.Text.Replace("[PageNo]", (i + 1).ToString())
-                                             .Replace("[PageCount]", pages.Count.ToString());
+                                             .Replace("[PageCount]", pages.Count.ToString())
+                                             .Replace("\\[", "[").Replace("\\]", "]");
                     }
                 }
             }
