@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using TaltaNia.Data;
 using Xunit;
 
@@ -14,13 +15,13 @@ namespace TaltaNia.Tests
         private static readonly HudfTrip Yamada = new HudfTrip
         {
             DriveNo = 1, Start = new DateTime(2024, 5, 10, 8, 0, 0), DriverCode = 123, Id = "AB12CD34",
-            Speed = new[] { (0, 20), (720, 300), (0, 20) }, DriverName = "山田太郎", CarName = "品川500あ1234",
+            Speed = new[] { (0, 20), (720, 3000), (0, 20) }, DriverName = "山田太郎", CarName = "品川500あ1234",
         };
 
         private static readonly HudfTrip Sato = new HudfTrip
         {
             DriveNo = 2, Start = new DateTime(2024, 5, 12, 13, 0, 0), DriverCode = 456, Id = "XY98ZW76",
-            Speed = new[] { (0, 10), (360, 400), (0, 10) }, DriverName = "佐藤花子", CarName = "足立300さ5678",
+            Speed = new[] { (0, 10), (360, 4000), (0, 10) }, DriverName = "佐藤花子", CarName = "足立300さ5678",
         };
 
         /// <summary>2件を読み取り、メインメニューを開く</summary>
@@ -63,6 +64,18 @@ namespace TaltaNia.Tests
                 // どの条件にも合わなければ1015
                 Assert.Empty(Search(form, dialogs, "山田太郎", "足立300さ5678", null, null));
                 Assert.True(dialogs.Showed("1015"));
+
+                // 一覧印刷：30km・25分と20km・33分の小計と合計（記録時間、距離、走行時間、運行日数）
+                Search(form, dialogs, null, null, null, null);
+                using (PrintPreviewListForm print = new PrintPreviewListForm { DriveDataList = form.DriveDataList, SearchCondition = form.SearchCondition })
+                {
+                    print.Show();
+                    var doc = (C1.C1Preview.C1PrintDocument)typeof(PrintPreviewListForm).GetField("doc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(print);
+                    var texts = doc.Pages.SelectMany(page => page.Items).Where(i => i.Kind == C1.C1Preview.PageItemKind.Text && !string.IsNullOrWhiteSpace(i.Text)).ToList();
+                    string[][] sums = texts.Where(i => i.Text == "小　計" || i.Text == "合　計")
+                        .Select(label => texts.Where(i => i.Bounds.Top == label.Bounds.Top && i.Bounds.Left > label.Bounds.Left).OrderBy(i => i.Bounds.Left).Select(i => i.Text).ToArray()).ToArray();
+                    Assert.Equal(new[] { new[] { "50.0", "2", "0:58", "0:58" }, new[] { "50.0", "2", "0:58", "0:58" } }, sums);
+                }
             }
         }
 
