@@ -89,11 +89,10 @@ namespace TaltaNia
                     foreach (var v in values)
                     {
                         // データの書き出し処理を反復
-                        writer.Write(v.Code);
-                        // Fields are joined without quoting, so a comma inside Name would split
-                        // into an extra field when the file is read back.
+                        writer.Write(CommonLib.ToCsvField(v.Code));
+                        // A field holding a comma or a quote is quoted, so Read gets it back whole.
                         writer.Write(",");
-                        writer.Write(v.Name);
+                        writer.Write(CommonLib.ToCsvField(v.Name));
                         writer.WriteLine();
                     }
 

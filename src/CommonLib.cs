@@ -137,17 +137,34 @@ namespace TaltaNia
         /// <returns>変換文字列</returns>
         public static string TimespanToString(TimeSpan span)
         {
+            // 先に1/10秒に丸める（950ms以上は秒に繰り上がる。例：1.95秒は "00:00:02.0"）
+            span = TimeSpan.FromMilliseconds(Math.Round(span.TotalMilliseconds / 100, MidpointRounding.AwayFromZero) * 100);
             // Days are folded into hours, so there is no day part. Example: 1 day 2 hours gives
             // "26". The "00" at the end of the pattern keeps at least two digits, so 3 hours gives
             // "03".
             string hour = ((span.Days * 24) + span.Hours).ToString("#,###,#00");
             string minute = span.Minutes.ToString("00");
             string second = span.Seconds.ToString("00");
-            // Milliseconds become tenths, rounding halves upward. Example: 450 ms gives 4.5, which
-            // rounds to "5".
+            // Milliseconds are already whole tenths here. Example: 450 ms was rounded to 500 above,
+            // which gives "5".
             string millisecond = (Math.Round((double)span.Milliseconds / 100, MidpointRounding.AwayFromZero)).ToString("0");
 
             return string.Format("{0}:{1}:{2}.{3}", hour, minute, second, millisecond);
+        }
+
+        /// <summary>
+        /// CSVの項目として書き出す文字列にする（カンマ・引用符・改行を含むときは引用符で囲み、中の引用符を重ねる）
+        /// </summary>
+        /// <param name="value">項目の値</param>
+        /// <returns>書き出す文字列</returns>
+        public static string ToCsvField(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>

@@ -89,10 +89,10 @@ namespace TaltaNia
                     {
                         // データの書き出し処理を反復
                         writer.Write(v.Code);
-                        // Name is written unquoted, so a comma in it adds a field when the file is
-                        // read back.
+                        // A name holding a comma, a quote or a line break is quoted, so Read gets
+                        // it back whole.
                         writer.Write(",");
-                        writer.Write(v.Name);
+                        writer.Write(CommonLib.ToCsvField(v.Name));
                         writer.WriteLine();
                     }
 

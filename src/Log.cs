@@ -181,7 +181,8 @@ namespace TaltaNia
                 }
                 catch (Exception ex)
                 {
-                    Write(ex);
+                    // 詳細情報を出力しないトレースログに書く（このログに書くとまたここを通り、止まらない）
+                    TraceLog.Write(ex);
                     return string.Empty;
                 }
             }
@@ -208,7 +209,8 @@ namespace TaltaNia
                 }
                 catch(Exception ex)
                 {
-                    Write(ex);
+                    // 詳細情報を出力しないトレースログに書く（このログに書くとまたここを通り、止まらない）
+                    TraceLog.Write(ex);
                     return string.Empty;
                 }
             }
@@ -316,8 +318,8 @@ namespace TaltaNia
             }
             else if (arg is String)
             {
-                // 文字列だと""(２重引用符)で囲む
-                str = "\"\"" + arg + "\"\"";
+                // 文字列だと"(２重引用符)で囲む（ログの項目に書くときに""になる）
+                str = "\"" + arg + "\"";
             }
             else
             {
@@ -436,30 +438,34 @@ namespace TaltaNia
                 // The header is written only when the day's file does not exist yet, so its
                 // columns follow the settings of the first write of the day; changing
                 // DetailInfoEnabled or StackTraceEnabled later misaligns the columns.
-                if (!File.Exists(this.pathAndFileName))
+                // 他のスレッドと同時に書くときもヘッダーが1度だけになるよう、確認と書き込みをロックの中で行う
+                lock (this.syncObj)
                 {
-                    // ヘッダー部
-                    builder.Append("記録日時,PID,");
-
-                    if (this.detailInfoEnabled)
+                    if (!File.Exists(this.pathAndFileName))
                     {
-                        builder.Append("ホスト名,IPアドレス,コンピュータ名,ドメイン名,ネットワーク接続,ユーザー名,ブートモード,パス,パージョン,");
+                        // ヘッダー部
+                        builder.Append("記録日時,PID,");
+
+                        if (this.detailInfoEnabled)
+                        {
+                            builder.Append("ホスト名,IPアドレス,コンピュータ名,ドメイン名,ネットワーク接続,ユーザー名,ブートモード,パス,パージョン,");
+                        }
+
+                        if (this.stackTraceEnabled)
+                        {
+                            builder.Append("スタックトレース,");
+                        }
+
+                        builder.Append("クラス名,");
+
+                        builder.Append("メッセージ");
+                        builder.AppendLine();
+
+                        this.WriteInner(builder.ToString());
+                        // The builder is replaced so the header already written is not repeated in the
+                        // record line.
+                        builder = new StringBuilder();
                     }
-
-                    if (this.stackTraceEnabled)
-                    {
-                        builder.Append("スタックトレース,");
-                    }
-
-                    builder.Append("クラス名,");
-
-                    builder.Append("メッセージ");
-                    builder.AppendLine();
-
-                    this.WriteInner(builder.ToString());
-                    // The builder is replaced so the header already written is not repeated in the
-                    // record line.
-                    builder = new StringBuilder();
                 }
 
                 // メッセージ部
@@ -491,7 +497,8 @@ namespace TaltaNia
 
                 builder.AppendFormat(",\"{0}\"", className);
 
-                builder.AppendFormat(",\"{0}\"", sMsg);
+                // 項目の中の引用符は重ねる
+                builder.AppendFormat(",\"{0}\"", sMsg?.Replace("\"", "\"\""));
 
                 // とくに、解析等を行わない限り、複数行のコードで、1行1レコードにしたほうが可読性が向上するので、くぎる。
                 builder = builder.Replace(Environment.NewLine, "∠");

@@ -187,7 +187,7 @@ namespace TaltaNia
                 XmlSerializer serializer = new XmlSerializer(typeof(NoiseDisposeSettingData));
 
                 //XMLファイルからデータを取得
-                using (System.IO.FileStream stream = new System.IO.FileStream(settingFile, System.IO.FileMode.Open))
+                using (System.IO.FileStream stream = new System.IO.FileStream(settingFile, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
                     // Any element missing from the XML keeps the empty value set by the
                     // constructor, which again falls back to the defaults.

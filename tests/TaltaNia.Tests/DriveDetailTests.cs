@@ -152,6 +152,8 @@ namespace TaltaNia.Tests
                 new object[] { top.Speed, top.Time, first.Speed, first.Time, none.Speed, none.Time });
             // 走行時間：速度が0でも未記録でもないサンプル 10 + 4 + 4
             Assert.Equal(TimeSpan.FromSeconds(9), DigiTachoUtils.GetDriveTimeSpan(data, day, endOfDay));
+            // 表示は1/10秒に丸め、0.95秒以上は秒に繰り上がる
+            Assert.Equal(new[] { "00:00:09.0", "00:01:00.0" }, new[] { 9.04, 59.95 }.Select(s => CommonLib.TimespanToString(TimeSpan.FromSeconds(s))));
 
             // 停車：10分ちょうどは停車、1199サンプルは停車でない、記録終了まで続く停車は最後のサンプルの次で終わる
             var stops = new System.Collections.Generic.List<DateTime>();

@@ -23,6 +23,7 @@ namespace TaltaNia.Tests
                 Press(form, "admin", "Add", null, "管理者B", "pass2");
                 Press(form, "crew", "Add", null, "12", "山田");
                 Press(form, "car", "Add", null, "AB123456", "1号車");
+                Press(form, "car", "Add", null, "CD,12345", "2号車");
                 Press(form, "area", "Add", null, "7", "東京");
                 Press(form, "crew", "Update", "12", "13", "山田太郎");
                 Press(form, "admin", "Remove", "管理者B");
@@ -37,7 +38,7 @@ namespace TaltaNia.Tests
             AreaData.Read();
             Assert.Equal(new[] { "管理者A," + AdminData.ToHash("pass1") }, AdminData.List.Select(d => d.Name + "," + d.Password));
             Assert.Equal(new[] { "13,山田太郎" }, CrewData.List.Select(d => d.Code + "," + d.Name));
-            Assert.Equal(new[] { "AB123456,1号車" }, CarData.List.Select(d => d.Code + "," + d.Name));
+            Assert.Equal(new[] { "AB123456,1号車", "CD,12345,2号車" }, CarData.List.Select(d => d.Code + "," + d.Name));
             Assert.Equal(new[] { "7,東京" }, AreaData.List.Select(d => d.Code + "," + d.Name));
         }
 

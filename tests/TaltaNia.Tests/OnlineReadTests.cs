@@ -40,7 +40,7 @@ namespace TaltaNia.Tests
             DriveNo = 2, Start = new DateTime(2024, 5, 10, 13, 0, 0), DriverCode = 456, Id = "XY98ZW76", Serial = 8, StartDistance = 9000,
             Speed = new[] { (0, 10), (360, 400), (0, 10) },
             Engine = new[] { (700, 420) },
-            DriverName = "佐藤花子", CarName = "足立300さ5678", AreaName = "東北",
+            DriverName = "佐藤,花子", CarName = "足立300さ5678", AreaName = "東北",
         };
 
         private ReturnValue<List<DriveData>> Read(params HudfTrip[] trips)
@@ -84,7 +84,7 @@ namespace TaltaNia.Tests
 
             CrewData.Read();
             CarData.Read();
-            Assert.Equal(new[] { "123,山田太郎", "456,佐藤花子" }, CrewData.List.Select(c => c.Code + "," + c.Name).OrderBy(s => s));
+            Assert.Equal(new[] { "123,山田太郎", "456,佐藤,花子" }, CrewData.List.Select(c => c.Code + "," + c.Name).OrderBy(s => s));
             Assert.Equal(new[] { "AB12CD34,品川500あ1234", "XY98ZW76,足立300さ5678" }, CarData.List.Select(c => c.Code + "," + c.Name).OrderBy(s => s));
         }
 
@@ -120,6 +120,28 @@ namespace TaltaNia.Tests
             trip.Speed = new[] { (300, 40), (1200, 1), (300, 40) };
 
             Assert.Equal(maxSpeed, Read(trip).Value.Single().OptionData.MaxSpeed);
+        }
+
+        [Fact]
+        public void TheNoiseSettingIsReadFromAFileThatOthersHoldOpenForReading()
+        {
+            string file = Path.Combine(System.Windows.Forms.Application.StartupPath, "NoiseDisposeSetting.xml");
+            using (var stream = File.Create(file))
+            {
+                new System.Xml.Serialization.XmlSerializer(typeof(NoiseDisposeSettingData)).Serialize(stream, new NoiseDisposeSettingData { NoiseDisposeStatus = "1", SpeedUpDownDifferenceValue = "90" });
+            }
+            try
+            {
+                using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    NoiseDisposeSettingData.Read();
+                }
+                Assert.Equal(new[] { 1, 90 }, new[] { NoiseDisposeSettingData.settingData.NoiseDisposeStatusNum, NoiseDisposeSettingData.settingData.SpeedUpDownDifferenceValueNum });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Theory]
