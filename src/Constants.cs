@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 
 namespace TaltaNia
@@ -245,10 +245,10 @@ namespace TaltaNia
                 ExtCode = new byte[4];
             }
 
-            // Every slot is set to 0x88 whatever extCode holds, so the argument is never read.
+            // Copies the first 4 bytes of extCode; a shorter or null extCode throws.
             for (int i = 0; i < ExtCode.Length; i++)
             {
-                ExtCode[i] = 0x88;
+                ExtCode[i] = extCode[i];
             }
         }
 

@@ -107,6 +107,11 @@ namespace TaltaNia.Tests
             var s = MarshalUtils.ByteArrayToStructure<DigiSpeedInfo>(EndianUtils.ConvertByteOrder<DigiSpeedInfo>(new byte[] { 0x00, 0x05, 0x82, 0xD0 }, 0));
             Assert.Equal(new[] { 0, 5, 0x82D0 }, new[] { s.Kind, s.Count, (int)s.Speed });
             Assert.Equal(new[] { 32, 16, 4 }, new[] { DigiSpeedHeader1Info.MarshalSize, DigiSpeedHeader2Info.MarshalSize, DigiSpeedInfo.MarshalSize });
+
+            // オンラインフォルダのヘッダ：拡張コードは渡した4バイト
+            var folderHeader = new OnlineFolderOperationHeader();
+            folderHeader.SetExtCode(new byte[] { 1, 2, 3, 4 });
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, folderHeader.ExtCode);
         }
 
         [Theory]
