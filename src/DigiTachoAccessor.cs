@@ -73,13 +73,13 @@ namespace TaltaNia
             {
                 Log.MethodStart();
 
-                // Unlike the split-file cleanup, the first missing folder ends the whole call with
-                // NotFoundData, and folders after it are not cleared.
+                // As in the split-file cleanup, a missing folder is skipped, so the folders after
+                // it are still cleared.
                 foreach (string path in ConfigData.Settings.Path.readFolderPaths)
                 {
                     if (!System.IO.Directory.Exists(path))
                     {
-                        return ReturnValue.CreateDefault<Void>(ErrorCode.NotFoundData);
+                        continue;
                     }
 
                     foreach (string file in System.IO.Directory.GetFiles(path, "*.hudf"))

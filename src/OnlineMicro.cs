@@ -244,7 +244,11 @@ namespace TaltaNia
                                 else if (nextByte[0] != 0x40 || nextByte[1] != 0x08)
                                 {
                                     // 情報ヘッダーではないため、このファイルの読み込みを終了する
+                                    // ファイルは.sudfのまま残り次回また読まれるので、
+                                    // ここまでに取り込んだヘッダーと速度データは捨てる
                                     errCount++;
+                                    onlineFolderOprHeaderList.Clear();
+                                    SpeedDumpInit();
                                     break;
                                 }
                                 // The two marker bytes belong to the first data block, so the
@@ -402,9 +406,9 @@ namespace TaltaNia
                     //デバイスディレクトリが存在しないか
                     if (!Directory.Exists(folderPath))
                     {
-                        // A missing folder stops the loop at once, so later folders in the list
-                        // are not cleaned.
-                        return ReturnValue.CreateDefault(ErrorCode.NotFoundData);
+                        // A missing folder is skipped, so later folders in the list are still
+                        // cleaned.
+                        continue;
                     }
                     foreach (string deletePath in Directory.GetFiles(folderPath, "*.MUDF"))
                     {
@@ -549,6 +553,8 @@ namespace TaltaNia
 
                     foreach (string sudfPath in sudfPaths)
                     {
+                        // ファイルごとの結果を初期化
+                        sudfNoiseDisposeResult = NoiseDisposeResult.NotFound;
                         // ファイルからデータ取得
                         using (var sudfFile = new FileStream(sudfPath, FileMode.Open))
                         {
@@ -712,8 +718,8 @@ namespace TaltaNia
                             }
                         }
 
-                        // sudfNoiseDisposeResult is not reset per file, so a file with no spikes
-                        // reports whatever the previous file produced.
+                        // sudfNoiseDisposeResult is reset at the start of each file, so a file with
+                        // no spikes reports NotFound.
                         switch (sudfNoiseDisposeResult)
                         {
                             case NoiseDisposeResult.NotFound: break;
