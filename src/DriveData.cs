@@ -690,7 +690,7 @@ namespace TaltaNia
 
 		/// <summary>
 		/// Returns the new path without extension. Only the Micro and OnlineMicro types are
-		/// renamed. For other types the returned path is an empty string.
+		/// renamed. For other types the current path is returned unchanged.
 		/// </summary>
 		private ReturnValue<string> renameFiles()
 		{
@@ -698,7 +698,7 @@ namespace TaltaNia
 			{
 				Log.MethodStart();
 
-				string savePath = string.Empty;
+				string savePath = SavePath;
 				// デジタルタコグラフアプリケーション製品仕様書 - 別紙1：データファイル仕様概説本体 第3版.pdf : 1.7.2.2 車載器データを格納するファイルの命名法則
 				// 自社機器はオンライン記録や分割記録をサポートしていないので「0x00：0x03」に該当する
 				if (OptionData.DigiTachoType == DigiTachoType.Micro || OptionData.DigiTachoType == DigiTachoType.OnlineMicro)

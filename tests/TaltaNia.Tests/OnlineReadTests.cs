@@ -114,6 +114,21 @@ namespace TaltaNia.Tests
             Assert.Equal(new byte[] { 1, 2, 3, 4 }, folderHeader.ExtCode);
         }
 
+        [Fact]
+        public void SavingATripOfAnotherRecorderTypeKeepsItsFiles()
+        {
+            DriveData d = Read(Trip1()).Value.Single();
+            string path = d.SavePath;
+            d.OptionData.DigiTachoType = DigiTachoType.SingleDriver;
+            d.OptionData.DriverCode = 456;
+
+            Assert.Equal(ErrorCode.None, d.UpdateOptionFile(true).ReturnCode);
+
+            // 自社機器でないので名前は変えず、その場で .aif を書き直す
+            Assert.Equal(path, d.SavePath);
+            Assert.Equal(456, DriveData.readOptionFile(path + ".aif").Value.DriverCode);
+        }
+
         [Theory]
         [InlineData("0", "20", 1200)]   // 除去しない
         [InlineData("1", "90", 300)]    // 前後との差が閾値（90km/h）ちょうど：前の速度にする
