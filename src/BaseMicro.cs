@@ -1649,7 +1649,7 @@ namespace TaltaNia
                     parseData.DriveNo,
                     parseData.DriverCode,
                     parseData.DigiTachoID,
-                    parseData.CarCode.GetHashCode(),
+                    DriveData.GetCarCodeHash(parseData.CarCode),
                     parseData.RecStartTimestamp.Ticks / 1000000,
                     parseData.RecStopTimestamp.Ticks / 1000000);
                 return Path.Combine(CreateSaveFolderPath(parseData), fileName);

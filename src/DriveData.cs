@@ -228,7 +228,7 @@ namespace TaltaNia
 									// This compares the hash of the vehicle code in the file name.
 									// It is a cheap filter before the file is opened. The exact
 									// string is checked once the file has been read.
-									if (carCode != searchCond.CarCode.GetHashCode())
+									if (carCode != GetCarCodeHash(searchCond.CarCode))
 									{
 										continue;
 									}
@@ -689,6 +689,33 @@ namespace TaltaNia
 		}
 
 		/// <summary>
+		/// ファイル名に入れる車輌コードのハッシュ値を求める。
+		/// string.GetHashCode は実行環境や実行ごとに変わりうるので、
+		/// 固定の計算式（1文字ごとに31倍して文字コードを加える）で求める。
+		/// </summary>
+		/// <param name="carCode">車輌コード</param>
+		/// <returns>ハッシュ値</returns>
+		internal static int GetCarCodeHash(string carCode)
+		{
+			try
+			{
+				Log.MethodStart(carCode);
+
+				int hash = 0;
+				foreach (char c in carCode)
+				{
+					hash = unchecked(hash * 31 + c);
+				}
+
+				return hash;
+			}
+			finally
+			{
+				Log.MethodEnd();
+			}
+		}
+
+		/// <summary>
 		/// Returns the new path without extension. Only the Micro and OnlineMicro types are
 		/// renamed. For other types the current path is returned unchanged.
 		/// </summary>
@@ -715,7 +742,7 @@ namespace TaltaNia
 					string renamedFileBaseName = string.Format
 														("{0:X10}_{1:X10}_{2:X16}_{3:X10}_{4:X10}_{5:X10}",
 															OptionData.DriveNo,
-															OptionData.DriverCode, OptionData.DigiTachoID, OptionData.CarCode.GetHashCode(),
+															OptionData.DriverCode, OptionData.DigiTachoID, GetCarCodeHash(OptionData.CarCode),
 															OptionData.RecStartTimestamp.Ticks / 1000000, OptionData.RecStopTimestamp.Ticks / 1000000);
 					string sdCardImageFilePathAfter = Path.Combine(renamedFileDirPath, renamedFileBaseName) + ".sdd";
 					string extraOptionFilePathAfter = Path.Combine(renamedFileDirPath, renamedFileBaseName) + ".aif";

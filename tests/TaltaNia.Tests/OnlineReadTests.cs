@@ -79,6 +79,8 @@ namespace TaltaNia.Tests
                 // .sdd：ヘッダ48、ファイル情報48、管理情報0x2000 の後に、この運行の速度とエンジンの生データ
                 Assert.Equal(HudfBuilder.SpeedDump(trip).Concat(HudfBuilder.EngineDump(trip)), File.ReadAllBytes(d.SavePath + ".sdd").Skip(96 + 0x2000));
             }
+            // ファイル名の4番目は車輌コード（デジタコID）のハッシュ値：実行環境や実行ごとに変わらない
+            Assert.Equal(new[] { "005A053384", "007DF59CBC" }, ret.Value.OrderBy(v => v.OptionData.DriveNo).Select(v => Path.GetFileName(v.SavePath).Split('_')[3]));
             Assert.Equal(4, SavedFiles().Length);
             Assert.Empty(Directory.GetFiles(online));
 
