@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 
 namespace TaltaNia
 {
@@ -1614,7 +1615,8 @@ namespace TaltaNia
                     string workName = string.Join("_", wkNames);
                     string searchFile = workName.Substring(0, workName.Length - 10);
                     searchFile = Path.Combine(Path.GetDirectoryName(saveFileName), searchFile);
-                    if (saveFileList.Any(file => file.StartsWith(searchFile))) {
+                    //車輌コードの"*"は任意の文字列として比較する
+                    if (saveFileList.Any(file => Regex.IsMatch(file, "^" + Regex.Escape(searchFile).Replace(@"\*", ".*")))) {
                         return ReturnValue.CreateDefault<string>(ErrorCode.ExistsFile);
                     }
                     return ReturnValue.Create<string>(ErrorCode.None, saveFileName);

@@ -64,14 +64,15 @@ namespace TaltaNia.Tests
             }
         }
 
-        /// <summary>運転者123で初期化したカードに、デジタコが2運行を記録した状態にする</summary>
-        private void RecordTrips()
+        /// <summary>運転者123で初期化したカードに、デジタコが運行（既定では2運行）を記録した状態にする</summary>
+        private void RecordTrips(params HudfTrip[] trips)
         {
+            trips = trips.Length > 0 ? trips : new[] { Trip1(), Trip2() };
             Assert.Equal(ErrorCode.None, DriveData.InitializeCard(card, 123).ReturnCode);
             using (FileStream fs = new FileStream(card, FileMode.Open, FileAccess.Write))
             {
-                byte[] speed = HudfBuilder.SpeedDump(Trip1()).Concat(HudfBuilder.SpeedDump(Trip2())).ToArray();
-                byte[] engine = HudfBuilder.EngineDump(Trip1()).Concat(HudfBuilder.EngineDump(Trip2())).ToArray();
+                byte[] speed = trips.SelectMany(HudfBuilder.SpeedDump).ToArray();
+                byte[] engine = trips.SelectMany(HudfBuilder.EngineDump).ToArray();
                 fs.Seek(FileArea + BaseMicro.SpeedAddrStart, SeekOrigin.Begin);
                 fs.Write(speed, 0, speed.Length);
                 fs.Seek(FileArea + BaseMicro.EngineAddrStart, SeekOrigin.Begin);
@@ -132,6 +133,19 @@ namespace TaltaNia.Tests
             // 読み取った運行はカードから消去され、運転者の設定は残る
             Assert.Equal(ErrorCode.NotFoundData, DriveData.LoadDigiTachoData(card).ReturnCode);
             Assert.Equal(123, DriveData.GetDriverCode(card).Value);
+        }
+
+        [Fact]
+        public void ATripRecordedTwiceOnTheCardIsReadOnce()
+        {
+            // 運行番号・運転者・ID・開始が同じ運行が離れて2回：2回目は1回目と同じファイルになるので読まない
+            RecordTrips(Trip1(), Trip2(), Trip1());
+
+            ReturnValue<List<DriveData>> ret = DriveData.LoadDigiTachoData(card);
+
+            Assert.Equal(ErrorCode.None, ret.ReturnCode);
+            Assert.Equal(new[] { 1, 2 }, ret.Value.Select(d => d.OptionData.DriveNo).OrderBy(n => n));
+            Assert.Equal(4, Directory.GetFiles(ConfigData.Settings.Path.RecDataFolderFullPath, "*", SearchOption.AllDirectories).Length);
         }
 
         /// <summary>
