@@ -1357,7 +1357,8 @@ namespace TaltaNia
                 if (startTime != 0) {
                     uint headerDay = (headerInfo.CreateTime.Time & BaseMicro.DigiDataHeadTimeMask) / 86400;
                     uint startDay = (startTime & BaseMicro.DigiDataHeadTimeMask) / 86400;
-                    uint dayOffset = headerDay - startDay;
+                    //バッファはヘッダの日と抽出開始日の早い方から始まるので、抽出開始日までの日数
+                    uint dayOffset = startDay > headerDay ? startDay - headerDay : 0;
                     if (dayOffset > DayMax) {
                         dayOffset = DayMax;
                     }

@@ -117,6 +117,24 @@ namespace TaltaNia.Tests
         }
 
         [Fact]
+        public void MeasurementDataIsReadFromALaterDay()
+        {
+            // 23:55 から 36km/h で10分：0時からの5分で3km（300）
+            HudfTrip trip = Trip1();
+            trip.Start = new DateTime(2024, 5, 10, 23, 55, 0);
+            trip.Speed = new[] { (360, 1200) };
+            DriveData d = Read(trip).Value.Single();
+            DateTime midnight = new DateTime(2024, 5, 11);
+
+            ReturnValue<MeasurementDataInfo> ret = new OnlineMicro().GetMeasurementData(d.SavePath + ".sdd", midnight, d.OptionData.RecStopTimestamp);
+
+            Assert.Equal(ErrorCode.None, ret.ReturnCode);
+            Assert.Equal(midnight, ret.Value.StartTime);
+            Assert.Equal(360, DigiTachoUtils.GetMaxSpeed(ret.Value, midnight, d.OptionData.RecStopTimestamp).Speed);
+            Assert.Equal(300, DigiTachoUtils.GetDriveDistance(ret.Value, midnight, d.OptionData.RecStopTimestamp));
+        }
+
+        [Fact]
         public void SavingATripOfAnotherRecorderTypeKeepsItsFiles()
         {
             DriveData d = Read(Trip1()).Value.Single();
