@@ -87,7 +87,7 @@ namespace TaltaNia
                 rangeData.Max.Speed = 0;
                 rangeData.Min.Speed = 0;
 
-                return ReturnValue.Create(ErrorCode.None, rangeData);
+                return ReturnValue.Create(ErrorCode.NotFoundData, rangeData);
             }
 
             // A speed of 65535 marks a sample with no record. Min starts at 65535 and Max at 0 so
@@ -110,9 +110,10 @@ namespace TaltaNia
                 rangeData.Min.Distance = 0;
             }
 
-            // The loop reads up to offset + scope - 1 without checking the length, so a block that
-            // starts near the end of the array can throw IndexOutOfRangeException.
-            for (int i = 1; i < (int)scope; i++)
+            // The loop reads up to offset + scope - 1, but stops at the end of the array, so a block
+            // that starts near the end reads only the samples that exist.
+            long endOffset = Math.Min(offset + (int)scope, measurementDataInfo.DataList.LongLength);
+            for (int i = 1; offset + i < endOffset; i++)
             {
                 if (65535 != measurementDataInfo.DataList[offset + i].Speed)
                 {
@@ -143,7 +144,7 @@ namespace TaltaNia
             }
 
             // パルス値は加算値なので終了点のデータを設定
-            rangeData.Max.Distance = measurementDataInfo.DataList[offset + (int)scope - 1].Distance;
+            rangeData.Max.Distance = measurementDataInfo.DataList[endOffset - 1].Distance;
 
             return ReturnValue.Create(errorCode, rangeData);
         }
@@ -565,6 +566,7 @@ namespace TaltaNia
                         else if (ret.Value.Min.Distance != 0)
                         {
                             b2 = true;
+                            lastDistance = ret.Value.Max.Distance != 0 ? ret.Value.Max.Distance : ret.Value.Min.Distance;
                         }
 
                         // Distance is drawn as a sawtooth: (Distance/10) mod 100 gives 0–99,

@@ -117,7 +117,7 @@ namespace TaltaNia.Tests
         }
 
         [Fact]
-        public void MeasurementDataIsReadFromALaterDay()
+        public void MeasurementDataIsReadFromALaterDayAndUpToTheBufferEnd()
         {
             // 23:55 から 36km/h で10分：0時からの5分で3km（300）
             HudfTrip trip = Trip1();
@@ -132,6 +132,11 @@ namespace TaltaNia.Tests
             Assert.Equal(midnight, ret.Value.StartTime);
             Assert.Equal(360, DigiTachoUtils.GetMaxSpeed(ret.Value, midnight, d.OptionData.RecStopTimestamp).Speed);
             Assert.Equal(300, DigiTachoUtils.GetDriveDistance(ret.Value, midnight, d.OptionData.RecStopTimestamp));
+
+            // グラフの区間がデータの最後にかかるときは、あるデータだけを見る
+            GraphData graph = new GraphData(d);
+            Assert.Equal(ErrorCode.None, graph.ReadMeasurementData().ReturnCode);
+            Assert.Equal(ErrorCode.NotFoundData, graph.GetDispRangeGraphData(BaseMicro.ExpandDataMax - 1, GraphData.DisplayScope.Sec360).ReturnCode);
         }
 
         [Fact]
