@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.IO;
 
 namespace TaltaNia
@@ -245,7 +245,7 @@ namespace TaltaNia
                 ExtCode = new byte[4];
             }
 
-            // Copies the first 4 bytes of extCode; a shorter or null extCode throws.
+            // Copies the first 4 bytes of extCode into the buffer.
             for (int i = 0; i < ExtCode.Length; i++)
             {
                 ExtCode[i] = extCode[i];

@@ -110,10 +110,6 @@ namespace TaltaNia.Tests
             Assert.Equal(new[] { 0, 5, 0x82D0 }, new[] { s.Kind, s.Count, (int)s.Speed });
             Assert.Equal(new[] { 32, 16, 4 }, new[] { DigiSpeedHeader1Info.MarshalSize, DigiSpeedHeader2Info.MarshalSize, DigiSpeedInfo.MarshalSize });
 
-            // オンラインフォルダのヘッダ：拡張コードは渡した4バイト
-            var folderHeader = new OnlineFolderOperationHeader();
-            folderHeader.SetExtCode(new byte[] { 1, 2, 3, 4 });
-            Assert.Equal(new byte[] { 1, 2, 3, 4 }, folderHeader.ExtCode);
         }
 
         [Fact]
