@@ -238,18 +238,17 @@ namespace TaltaNia
                 }
 
                 // Yes saves when the input is valid, No closes without saving, and Cancel keeps
-                // the form open. If validation fails, closing is cancelled.
+                // the form open. If validation or the save fails, closing is cancelled.
                 switch (Message.Show("1008", Constants.DisplayID.DriveDetailForm, MessageBoxButtons.YesNoCancel, 1))
                 {
                     case DialogResult.Yes:
                         Log.TraceLog.Write("保存確認ではいボタン押下", 1);
-                        if (!validate())
+                        if (!validate() || !updateDriveData())
                         {
                             e.Cancel = true;
                             return;
 
                         }
-                        updateDriveData();
                         break;
 
                     case DialogResult.No:
@@ -504,18 +503,17 @@ namespace TaltaNia
             {
                 Log.MethodStart();
                 // Unsaved edits must be saved before printing. Cancel stops the print, and a
-                // failed validation also stops it.
+                // failed validation or save also stops it.
                 if (saveButton.Enabled)
                 {
                     switch (Message.Show("1008", Constants.DisplayID.DriveDetailForm, MessageBoxButtons.OKCancel, 1))
                     {
                         case System.Windows.Forms.DialogResult.OK:
                             Log.TraceLog.Write("保存確認でOKボタン押下", 1);
-                            if (!validate())
+                            if (!validate() || !updateDriveData())
                             {
                                 return;
                             }
-                            updateDriveData();
                             break;
                         case System.Windows.Forms.DialogResult.Cancel:
                             Log.TraceLog.Write("保存確認でキャンセルボタン押下", 1);
@@ -840,11 +838,10 @@ namespace TaltaNia
             {
                 Log.MethodStart();
 
-                if (!validate())
+                if (!validate() || !updateDriveData())
                 {
                     return;
                 }
-                updateDriveData();
                 saveButton.Enabled = false;
 
             }
@@ -2009,7 +2006,8 @@ namespace TaltaNia
         /// <summary>
         /// DriveDataを更新
         /// </summary>
-        private void updateDriveData()
+        /// <returns>保存できた場合 true</returns>
+        private bool updateDriveData()
         {
             try
             {
@@ -2032,6 +2030,7 @@ namespace TaltaNia
                 // Only a change of driver code is passed as the change flag; other edits are
                 // written with false.
                 bool anyChange = operationData.DriverCode != driverData.Code;
+                int savedDriverCode = operationData.DriverCode;
 
 
                 operationData.DriverCode = driverData.Code;
@@ -2060,14 +2059,16 @@ namespace TaltaNia
                 operationData.AreaName8 = area8Data != null ? area8Data.Name : string.Empty;
 
                 var retV = DriveData.UpdateOptionFile(anyChange);
-                // If the file is in use, message 1025 is shown and the form stays open. The fields
-                // above have already been changed in memory.
+                // If the renamed files already exist, message 1025 is shown and the form stays open.
+                // The fields above have already been changed in memory, except the driver code,
+                // which is put back so that the next save renames the files again.
                 if (retV.ReturnCode == ErrorCode.ExistsFile)
                 {
                     //ファイルの内容を更新できませんでした。既にアクセス中（他アプリおよび同一端末の別アプリ）の可能性があります。
                     //他アプリケーションもしくは同一端末の別アプリケーションからアクセスされているか確認してください。
                     Message.Show("1025", Constants.DisplayID.DriveDetailForm, retV.OriginReturnLocation.ClassID, retV.OriginReturnLocation.FileLineNumber,MessageBoxButtons.OK);
-                    return;
+                    operationData.DriverCode = savedDriverCode;
+                    return false;
                 }
                 else if (retV.ReturnCode != ErrorCode.Success)
                 {
@@ -2075,6 +2076,7 @@ namespace TaltaNia
                     // Any other failure exits the whole application.
                     System.Windows.Forms.Application.Exit();
                 }
+                return retV.ReturnCode == ErrorCode.Success;
             }
             finally
             {

@@ -114,6 +114,37 @@ namespace TaltaNia.Tests
             }
         }
 
+        [Fact]
+        public void AFailedSaveKeepsSaveEnabledStopsThePrintAndKeepsTheFormOpen()
+        {
+            using (var dialogs = new DialogCloser())
+            using (DriveDetailForm form = Open(dialogs))
+            {
+                // 運転者を変えると、変更後の名前のファイルがすでにあるので保存できない（1025）
+                Field<Button>(form, "driverButton").Tag = new CrewData { Code = 456, Name = "佐藤花子" };
+                Field<Button>(form, "driverButton").Text = "佐藤花子";
+                string[] name = Path.GetFileName(form.DriveData.SavePath).Split('_');
+                name[1] = "00000001C8";
+                File.WriteAllText(Path.Combine(Path.GetDirectoryName(form.DriveData.SavePath), string.Join("_", name) + ".aif"), string.Empty);
+
+                // 印刷：保存の確認で OK、保存に失敗すれば印刷の設定画面を開かない
+                bool printOpened = false;
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) => Application.OpenForms.OfType<PrintModeForm>().ToList().ForEach(f => { printOpened = true; f.Close(); });
+                    timer.Start();
+                    Field<Button>(form, "printButton").PerformClick();
+                }
+                Assert.False(printOpened);
+                Assert.True(Field<Button>(form, "saveButton").Enabled);
+
+                // 閉じる：保存の確認ではい、保存に失敗すれば開いたまま
+                form.Close();
+                Assert.True(form.Visible);
+                Assert.Equal(2, dialogs.Messages.Count(m => m.Contains("メッセージコード:1025-")));
+            }
+        }
+
         /// <summary>
         /// 2024/05/10 の計測データ（08:00:00 から0.5秒毎、未記録は 0xFFFF）：
         /// 停車4、600が10、停車1200（10分）、800・未記録2・900・800が2、停車1199、300が4、停車1300（記録終了まで）。
