@@ -1884,7 +1884,10 @@ namespace TaltaNia
                         {
                             e.Graphics.FillPolygon(truckSolidBlush, point);
                         }
-                        e.Graphics.DrawPolygon(new Pen(ConfigData.Settings.Color.MaxSpeedMarkLineColor), point);
+                        using (Pen pen = new Pen(ConfigData.Settings.Color.MaxSpeedMarkLineColor))
+                        {
+                            e.Graphics.DrawPolygon(pen, point);
+                        }
                         
                         var timpStampFormat = "H時m分s秒";
                         // Samples are half a second apart, so any non-zero millisecond is shown as
@@ -1907,6 +1910,7 @@ namespace TaltaNia
                             e.Graphics.DrawString(maxSpeedStr, font, truckSolidBlush2, lblPoint);
                         }
                     }
+                    font.Dispose();
                 }
 
                 // 10分以上停車停止位置にマーキング---- >>>
@@ -1925,7 +1929,10 @@ namespace TaltaNia
                             {
                                 e.Graphics.FillPolygon(truckSolidBlush2, point2);
                             }
-                            e.Graphics.DrawPolygon(new Pen(ConfigData.Settings.Color.TenMinStopMarkLineColor), point2);
+                            using (Pen pen = new Pen(ConfigData.Settings.Color.TenMinStopMarkLineColor))
+                            {
+                                e.Graphics.DrawPolygon(pen, point2);
+                            }
 
 
                         }
@@ -2265,7 +2272,10 @@ namespace TaltaNia
                         {
                             e.Graphics.FillPolygon(truckSolidBlush, point);
                         }
-                        e.Graphics.DrawPolygon(new Pen(ConfigData.Settings.Color.MaxSpeedMarkLineColor), point);
+                        using (Pen pen = new Pen(ConfigData.Settings.Color.MaxSpeedMarkLineColor))
+                        {
+                            e.Graphics.DrawPolygon(pen, point);
+                        }
 
                         var timpStampFormat = "H時m分s秒";
                         if (maxSpeedTimeStamp.Millisecond > 0)
@@ -2282,6 +2292,7 @@ namespace TaltaNia
                             e.Graphics.DrawString(maxSpeedStr, font, truckSolidBlush2, lblPoint);
                         }
                     }
+                    font.Dispose();
                 }
 
                 // 10分以上停車停止位置にマーキング---- >>>
@@ -2300,7 +2311,10 @@ namespace TaltaNia
                             {
                                 e.Graphics.FillPolygon(truckSolidBlush2, point2);
                             }
-                            e.Graphics.DrawPolygon(new Pen(ConfigData.Settings.Color.TenMinStopMarkLineColor), point2);
+                            using (Pen pen = new Pen(ConfigData.Settings.Color.TenMinStopMarkLineColor))
+                            {
+                                e.Graphics.DrawPolygon(pen, point2);
+                            }
                         }
                     }
                 }
