@@ -38,6 +38,8 @@ namespace TaltaNia
         /// <param name="e">キー情報</param>
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
+            base.OnKeyPress(e);
+
             // コピー
             if (e.KeyChar == '\x0003')
             {

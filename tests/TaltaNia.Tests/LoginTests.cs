@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -25,6 +27,25 @@ namespace TaltaNia.Tests
                 ((Button)form.AcceptButton).PerformClick();
                 Assert.Equal(expected, form.DialogResult);
                 Assert.Equal(showsWrongPassword, dialogs.Showed("1016"));
+            }
+        }
+
+        [Fact]
+        public void TextBoxExRaisesKeyPressAndStillRejectsOtherCharacters()
+        {
+            TestEnv.Reset();
+            // パスワード欄と同じ入力制限（英数字・記号）
+            using (TextBoxEx box = new TextBoxEx { Pattern = Constants.InputLimitations.Pattern2 })
+            {
+                var seen = new List<char>();
+                box.KeyPress += (sender, e) => seen.Add(e.KeyChar);
+                var keys = new[] { new KeyPressEventArgs('a'), new KeyPressEventArgs('あ') };
+                foreach (KeyPressEventArgs key in keys)
+                {
+                    typeof(TextBoxEx).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { key });
+                }
+                Assert.Equal(new[] { 'a', 'あ' }, seen);
+                Assert.Equal(new[] { false, true }, new[] { keys[0].Handled, keys[1].Handled });
             }
         }
     }
