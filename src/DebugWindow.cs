@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using TaltaNia;
@@ -44,12 +45,15 @@ namespace TaltaNia
             if (isDebugWindowShow)
             {
                 debugWindowForm = new DebugWindowForm();
-                // ShowDialog runs on a thread-pool thread, so this method returns without blocking
-                // its caller while the dialog stays open.
-                await Task.Run(() =>
+                // ShowDialog runs on a thread-pool thread. This method waits only until the
+                // dialog's handle exists, so that text can be invoked on it, and returns without
+                // blocking its caller while the dialog stays open.
+                Task<DialogResult> dialog = Task.Run(() =>
                 {
                     return debugWindowForm.ShowDialog();
                 });
+                SpinWait.SpinUntil(() => debugWindowForm.IsHandleCreated || dialog.IsCompleted);
+                await dialog;
             }
         }
 
@@ -61,9 +65,10 @@ namespace TaltaNia
         {
             if (isDebugWindowShow)
             {
-                // Text is passed through BeginInvoke to the form's thread; calling this before
-                // DebugWindowShowRequest leaves debugWindowForm null.
-                debugWindowForm.BeginInvoke(new DebugWindowForm.MessageSetTextCallback(debugWindowForm.MessageSetText), new object[] { debugWindowForm.MessageBox.Text + text });
+                // Text is passed through BeginInvoke to the form's thread, where it is appended to
+                // the text shown then; calling this before DebugWindowShowRequest leaves
+                // debugWindowForm null.
+                debugWindowForm.BeginInvoke(new DebugWindowForm.MessageSetTextCallback(addText => debugWindowForm.MessageSetText(debugWindowForm.MessageBox.Text + addText)), new object[] { text });
             }
         }
 
@@ -72,9 +77,10 @@ namespace TaltaNia
         /// </summary>
         public void DebugWindowCloseRequest()
         {
-            if (debugWindowForm != null)
+            if (debugWindowForm != null && debugWindowForm.IsHandleCreated)
             {
-                debugWindowForm.Close();
+                // 閉じる処理はフォームのスレッドで行う
+                debugWindowForm.BeginInvoke(new Action(debugWindowForm.Close));
             }
         }
     }

@@ -2,8 +2,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace TaltaNia.Tests
@@ -44,6 +46,23 @@ namespace TaltaNia.Tests
                 Assert.Equal(0, new FileInfo(Path.Combine(dataFolder, master)).Length);
             }
             Assert.DoesNotContain("MainMenuForm", log);
+        }
+
+        [Fact]
+        public void DebugWindowShowsTextsAddedRightAfterItOpensAndCloses()
+        {
+            // マーカーファイルがある場合と同じく表示を有効にする
+            var window = new DebugWindow();
+            typeof(DebugWindow).GetProperty("isDebugWindowShow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, true);
+            // アプリと同じく、待ち合わせ先（SynchronizationContext）のないスレッドから表示を要求する
+            Task.Run(() => window.DebugWindowShowRequest()).Wait();
+            window.DebugWindowSet("a");
+            window.DebugWindowSet("b");
+
+            var form = (DebugWindowForm)typeof(DebugWindow).GetField("debugWindowForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+            Assert.True(SpinWait.SpinUntil(() => (string)form.Invoke((Func<string>)(() => form.MessageBox.Text)) == "ab", 5000));
+            window.DebugWindowCloseRequest();
+            Assert.True(SpinWait.SpinUntil(() => !form.Visible, 5000));
         }
     }
 }
