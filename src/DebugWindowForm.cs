@@ -26,13 +26,12 @@ namespace TaltaNia
         }
 
         /// <summary>
-        /// 表示文字列を設定する
+        /// 表示文字列を設定する（末尾へはスクロールしない。Mono では、メイン画面と別のスレッドで
+        /// 動くこの画面をスクロールすると、そのスレッドが止まり、プログラムも終了しなくなる）
         /// </summary>
         public void MessageSetText(string text)
         {
             MessageBox.Text = text;
-            MessageBox.SelectionStart = text.Length;
-            MessageBox.ScrollToCaret();
         }
     }
 }
