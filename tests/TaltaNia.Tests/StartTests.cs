@@ -49,13 +49,13 @@ namespace TaltaNia.Tests
         }
 
         [Fact]
-        public void DebugWindowShowsTextsAddedRightAfterItOpensAndCloses()
+        public async Task DebugWindowShowsTextsAddedRightAfterItOpensAndCloses()
         {
             // マーカーファイルがある場合と同じく表示を有効にする
             var window = new DebugWindow();
             typeof(DebugWindow).GetProperty("isDebugWindowShow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, true);
             // アプリと同じく、待ち合わせ先（SynchronizationContext）のないスレッドから表示を要求する
-            Task.Run(() => window.DebugWindowShowRequest()).Wait();
+            await Task.Run(() => window.DebugWindowShowRequest());
             window.DebugWindowSet("a");
             window.DebugWindowSet("b");
 
