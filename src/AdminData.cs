@@ -130,8 +130,8 @@ namespace TaltaNia
                     int lineCount = 0;
                     while (!tfp.EndOfData)
                     {
-                        string[] extractedMasterRowCrewFields = tfp.ReadFields();
-                        if (extractedMasterRowCrewFields.Length < 2)
+                        string[] extractedData = tfp.ReadFields();
+                        if (extractedData.Length < 2)
                         {
                             Log.TraceLog.Write("項目数が足りない", 1);
                             return ReturnValue.CreateDefault<Void>(ErrorCode.ReadFailure);
@@ -146,8 +146,8 @@ namespace TaltaNia
 
                         AdminData tmpData = new AdminData();
                         tmpData.Id = nextId++;
-                        tmpData.Name = extractedMasterRowCrewFields[0];
-                        tmpData.Password = extractedMasterRowCrewFields[1];
+                        tmpData.Name = extractedData[0];
+                        tmpData.Password = extractedData[1];
 
                         list.Add(tmpData);
 
