@@ -137,7 +137,7 @@ namespace TaltaNia
                             return ReturnValue.CreateDefault<Void>(ErrorCode.ReadFailure);
                         }
 
-                        if (lineCount >= 10000)
+                        if (lineCount >= Constants.RegistMaxNumber)
                         {
                             // 10,001行目以降
                             IsOverLimit = true;
@@ -179,7 +179,7 @@ namespace TaltaNia
             {
                 Log.MethodStart(addData);
 
-                if (list.Count() >= 10000)
+                if (list.Count() >= Constants.RegistMaxNumber)
                 {
                     return ReturnValue.CreateDefault<int>(ErrorCode.OverLimit);
                 }
@@ -273,7 +273,7 @@ namespace TaltaNia
                     return ReturnValue.CreateDefault<int>(ErrorCode.WriteFailure);
                 }
 
-                IsOverLimit = (list.Count() > 10000);
+                IsOverLimit = (list.Count() > Constants.RegistMaxNumber);
 
                 return ReturnValue.Create<int>(ErrorCode.None, list.Count());
             }
