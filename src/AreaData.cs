@@ -144,7 +144,7 @@ namespace TaltaNia
                             return ReturnValue.CreateDefault<Void>(ErrorCode.ReadFailure);
                         }
 
-                        if (lineCount >= 10000)
+                        if (lineCount >= Constants.RegistMaxNumber)
                         {
                             // 10,001行目以降
                             IsOverLimit = true;
@@ -186,7 +186,7 @@ namespace TaltaNia
             {
                 Log.MethodStart(addData);
 
-                if (list.Count() >= 10000)
+                if (list.Count() >= Constants.RegistMaxNumber)
                 {
                     return ReturnValue.CreateDefault<int>(ErrorCode.OverLimit);
                 }
@@ -280,7 +280,7 @@ namespace TaltaNia
                     return ReturnValue.Create<int>(ErrorCode.WriteFailure, 0);
                 }
 
-                IsOverLimit = (list.Count() > 10000);
+                IsOverLimit = (list.Count() > Constants.RegistMaxNumber);
 
                 return ReturnValue.Create<int>(ErrorCode.None, list.Count());
             }
