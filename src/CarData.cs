@@ -171,7 +171,7 @@ namespace TaltaNia
                         }
 
                         // 上限件数以上見つかったらデータを読み込まない
-                        if (count >= 10000)
+                        if (count >= Constants.RegistMaxNumber)
                         {
                             // Rows beyond 10,000 are skipped only in memory. The file is not
                             // trimmed until the next Write rewrites it from the list.
@@ -222,7 +222,7 @@ namespace TaltaNia
                 Log.MethodStart(addData);
                 // The cap is checked before the duplicate check, so at 10,000 entries even a
                 // duplicate code reports OverLimit.
-                if (list.Count() >= 10000)
+                if (list.Count() >= Constants.RegistMaxNumber)
                 {
                     return ReturnValue.CreateDefault<int>(ErrorCode.OverLimit);
                 }
@@ -327,7 +327,7 @@ namespace TaltaNia
                 if (data == null)
                 {
                     // 上限件数チェック
-                    if (list.Count() >= 10000)
+                    if (list.Count() >= Constants.RegistMaxNumber)
                     {
                         return ReturnValue.CreateDefault<int>(ErrorCode.OverLimit);
                     }
@@ -411,7 +411,7 @@ namespace TaltaNia
                 }
 
                 // 削除後の内部データ件数で上限超過を確認
-                IsOverLimit = (list.Count > 10000);
+                IsOverLimit = (list.Count > Constants.RegistMaxNumber);
 
                 return ReturnValue.Create(ErrorCode.None, list.Count);
             }
