@@ -174,7 +174,7 @@ namespace TaltaNia
                         }
 
                         // 上限件数以上見つかったらデータを読み込まない
-                        if (count >= 10000)
+                        if (count >= Constants.RegistMaxNumber)
                         {
                             // Extra rows are ignored in memory only. The file is trimmed on the
                             // next Write.
@@ -223,7 +223,7 @@ namespace TaltaNia
                 Log.MethodStart(addData);
                 // The cap is checked first, so a duplicate code at 10,000 entries still reports
                 // OverLimit.
-                if (list.Count() >= 10000)
+                if (list.Count() >= Constants.RegistMaxNumber)
                 {
                     return ReturnValue.CreateDefault<int>(ErrorCode.OverLimit);
                 }
@@ -322,7 +322,7 @@ namespace TaltaNia
                 if (data == null)
                 {
                     // 上限件数チェック
-                    if (list.Count() >= 10000)
+                    if (list.Count() >= Constants.RegistMaxNumber)
                     {
                         return ReturnValue.CreateDefault<int>(ErrorCode.OverLimit);
                     }
@@ -404,7 +404,7 @@ namespace TaltaNia
                 }
 
                 // 削除後の内部データ件数で上限超過を確認
-                IsOverLimit = (list.Count > 10000);
+                IsOverLimit = (list.Count > Constants.RegistMaxNumber);
 
                 return ReturnValue.Create(ErrorCode.None, list.Count);
             }
