@@ -332,12 +332,12 @@ namespace TaltaNia
 
                 if (!CheckCodeRange(this.Code))
                 {
-                    return string.Format("({0})", "未設定");
+                    return string.Format("({0})", Constants.Strings.Unset);
                 }
 
                 if (string.IsNullOrEmpty(this.Name))
                 {
-                    return string.Format("{0} ({1:D4})", "未登録", this.Code);
+                    return string.Format("{0} ({1:D4})", Constants.Strings.Unregistered, this.Code);
                 }
 
                 return this.Name;
