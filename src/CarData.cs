@@ -503,7 +503,7 @@ namespace TaltaNia
                         case DigiTachoType.SingleDriver:
                         case DigiTachoType.QuadDriver:
                             // Example: code "ABC" with no name gives "未登録 (ABC)".
-                            return string.Format("{0} ({1})", "未登録", this.Code);
+                            return string.Format("{0} ({1})", Constants.Strings.Unregistered, this.Code);
 
                         default:
                             break;
