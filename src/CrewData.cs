@@ -463,12 +463,12 @@ namespace TaltaNia
                 // Out-of-range codes, for example negative ones, show "(未設定)" whatever the Name.
                 if (!CheckCodeRange(this.Code))
                 {
-                    return string.Format("({0})", "未設定");
+                    return string.Format("({0})", Constants.Strings.Unset);
                 }
                 if (string.IsNullOrEmpty(Name))
                 {
                     // The code is zero-padded to 8 digits. Example: 1234 gives "未登録 (00001234)".
-                    return string.Format("{0} ({1:D8})", "未登録", Code);
+                    return string.Format("{0} ({1:D8})", Constants.Strings.Unregistered, Code);
                 }
                 return Name;
             }
