@@ -431,7 +431,6 @@ namespace TaltaNia
             try
             {
                 Log.MethodStart(code);
-                string input = code;
                 // Exact, case-sensitive match on Code.
                 var data = list.FirstOrDefault(c => c.Code == code);
                 if (data == null)
@@ -439,7 +438,7 @@ namespace TaltaNia
                     // Not found returns a new detached object with Id 0 and an empty Name. It is
                     // not added to the list.
                     data = new CarData();
-                    data.Code = input;
+                    data.Code = code;
                     data.Name = string.Empty;
                 }
 
