@@ -449,7 +449,7 @@ namespace TaltaNia
         /// </summary>
         /// <param name="code">乗務員コード</param>
         /// <returns>正常なら true、不正なら false</returns>
-        public static bool CheckCodeRange(int code) => (0 <= code && code <= MaxCode);
+        public static bool CheckCodeRange(int code) => (MinCode <= code && code <= MaxCode);
 
         /// <summary>
         /// 文字列化する
