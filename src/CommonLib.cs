@@ -183,7 +183,7 @@ namespace TaltaNia
         {
             // The time of day is dropped before subtracting. A negative result means date2 falls
             // on an earlier day.
-            return ((TimeSpan)(date2.Date - date1.Date)).Days;
+            return (date2.Date - date1.Date).Days;
         }
 
         /// <summary>
