@@ -869,7 +869,7 @@ namespace TaltaNia
                 // The icon comes from the dictionary entry, or is Hand for the fallback. Only the
                 // buttons come from the caller. The returned DialogResult tells Question-type
                 // prompts, such as 1001 or 1037, what the user chose.
-                return MessageBox.Show(message, "ディジタル式運行記録計 利用者ソフト", buttonType, iconType);
+                return MessageBox.Show(message, Constants.Strings.DefaultMessageTitle, buttonType, iconType);
             }
             finally
             {
@@ -920,7 +920,7 @@ namespace TaltaNia
                 // This overload never calls string.Format on the message. A template that contains
                 // {0} is therefore shown with the braces as written. Templates with placeholders
                 // have to go through ShowFormat.
-                return MessageBox.Show(message, "ディジタル式運行記録計 利用者ソフト", buttonType, iconType);
+                return MessageBox.Show(message, Constants.Strings.DefaultMessageTitle, buttonType, iconType);
             }
             finally
             {
