@@ -191,12 +191,12 @@ namespace TaltaNia.Data
 
                         while (!parser.EndOfData)
                         {
-                            string[] e = parser.ReadFields();
+                            string[] fields = parser.ReadFields();
 
-                            string level = e[0];
-                            string path = e[1];
-                            DateTime lastWriteTime = DateTime.Parse(e[2]);
-                            int fiilesCount = int.Parse(e[3]);
+                            string level = fields[0];
+                            string path = fields[1];
+                            DateTime lastWriteTime = DateTime.Parse(fields[2]);
+                            int fiilesCount = int.Parse(fields[3]);
 
                             if ("0" == level)
                             {
