@@ -132,7 +132,7 @@ namespace TaltaNia
                     int temp = int.Parse(speedUpDownDifferenceValue);
                     // The accepted range is 1 to 255; anything outside it, and any parse failure,
                     // falls back to 255, the same as the maximum.
-                    if(SPEED_UP_DOWN_DIFFERENCE_VALUE_MIN <= temp && temp <= (int)SPEED_UP_DOWN_DIFFERENCE_VALUE_MAX)
+                    if(SPEED_UP_DOWN_DIFFERENCE_VALUE_MIN <= temp && temp <= SPEED_UP_DOWN_DIFFERENCE_VALUE_MAX)
                     {
                         //指定の数値の範囲内である場合、そのまま数値を返却
                         return temp;
