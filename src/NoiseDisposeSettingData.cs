@@ -97,12 +97,12 @@ namespace TaltaNia
                 try
                 {
                     //数値型に変換
-                    int temp = int.Parse(noiseDisposeStatus);
+                    int status = int.Parse(noiseDisposeStatus);
                     // Only 0 and 1 are accepted; any other number is logged and read as disabled.
-                    if ((NOISE_DISPOSE_STATUS_NUM_FALSE == temp) || (NOISE_DISPOSE_STATUS_NUM_TRUE == temp))
+                    if ((NOISE_DISPOSE_STATUS_NUM_FALSE == status) || (NOISE_DISPOSE_STATUS_NUM_TRUE == status))
                     {
                         //指定の数値である場合、そのまま数値を返却
-                        return temp;
+                        return status;
                     }
                     else
                     {
@@ -129,13 +129,13 @@ namespace TaltaNia
                 try
                 {
                     //数値型に変換
-                    int temp = int.Parse(speedUpDownDifferenceValue);
+                    int differenceValue = int.Parse(speedUpDownDifferenceValue);
                     // The accepted range is 1 to 255; anything outside it, and any parse failure,
                     // falls back to 255, the same as the maximum.
-                    if(SPEED_UP_DOWN_DIFFERENCE_VALUE_MIN <= temp && temp <= SPEED_UP_DOWN_DIFFERENCE_VALUE_MAX)
+                    if(SPEED_UP_DOWN_DIFFERENCE_VALUE_MIN <= differenceValue && differenceValue <= SPEED_UP_DOWN_DIFFERENCE_VALUE_MAX)
                     {
                         //指定の数値の範囲内である場合、そのまま数値を返却
-                        return temp;
+                        return differenceValue;
                     }
                     else
                     {
