@@ -869,7 +869,7 @@ namespace TaltaNia
                 int dateDiff = CommonLib.DateDiff(recStartTimestamp, recStopTimestamp);               
                 for (var i = 0; i <= dateDiff; i++) 
                 {
-                    dateSelectCmbBox.Items.Add(recStartTimestamp.AddDays((double)i).ToString("yyyy/MM/dd"));
+                    dateSelectCmbBox.Items.Add(recStartTimestamp.AddDays(i).ToString("yyyy/MM/dd"));
                 }
                 // Selecting the first day raises SelectedIndexChanged, which shows that day's
                 // totals and graphs.
@@ -977,7 +977,7 @@ namespace TaltaNia
                     graphScrollBar.Value = 0;
 
                     // ガイドライン:表示
-                    this.guideLineScrollBar.Value = (int)positionX; // 保持したガイドライン位置を設定
+                    this.guideLineScrollBar.Value = positionX; // 保持したガイドライン位置を設定
                     this.graphScrollBar.Visible = false;
                 }
                 // 8時間表示
@@ -1076,7 +1076,7 @@ namespace TaltaNia
                     graphScrollBar.Value = i;
 
                     // ガイドライン:表示
-                    this.guideLineScrollBar.Value = (int)positionX; // 保持したガイドライン位置を表示
+                    this.guideLineScrollBar.Value = positionX; // 保持したガイドライン位置を表示
                 }
                 else if (selectRdoBox.Name == timeSelect4mRdoBox.Name || selectRdoBox.Name == timeSelect12mRdoBox.Name)
                 {
@@ -1168,7 +1168,7 @@ namespace TaltaNia
                     graphScrollBar.Value = i;
 
                     // ガイドライン:表示
-                    this.guideLineScrollBar.Value = (int)positionX; // 保持したガイドライン位置を設定
+                    this.guideLineScrollBar.Value = positionX; // 保持したガイドライン位置を設定
                 }
 
                 showDigiGraph(graphScrollBar.Value);
@@ -1440,8 +1440,7 @@ namespace TaltaNia
                         lblGuideTimeMax.Text = guideLineTime.AddSeconds((convertScope / 2) - 1).ToString("HH:mm");
                     }   
 
-                    DateTime tempStartTime = this.DriveData.OptionData.RecStartTimestamp;
-                    dt = tempStartTime.Date;
+                    dt = this.DriveData.OptionData.RecStartTimestamp.Date;
 
                     //走行期間外と走行期間内で値を変更する
                     if (dt.AddSeconds((int)(this.DriveData.OptionData.RecStartTimestamp - dt).TotalSeconds / (convertScope / 2) * (convertScope / 2))
@@ -1749,7 +1748,7 @@ namespace TaltaNia
                 int distance = graphData.GetDriveDistance(selectedDate, endOfDate);
                 // Rounded to 0.1 km and then floored to whole km. Example: 12345 gives 123.45,
                 // then 123.5, then 123km.
-                this.oneDayDriveDistanceLabel.Text = Math.Floor(Math.Round((double)distance / 100.0, 1, MidpointRounding.AwayFromZero)).ToString("0") + "km";
+                this.oneDayDriveDistanceLabel.Text = Math.Floor(Math.Round(distance / 100.0, 1, MidpointRounding.AwayFromZero)).ToString("0") + "km";
 
                 //最高速度        
                 var maxSpeed = graphData.GetMaxSpeed(selectedDate, endOfDate);
@@ -2124,8 +2123,7 @@ namespace TaltaNia
         /// </summary>
         private void jumpRecStartTimestampToolStripMenuItemToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DateTime timestamp = this.DriveData.OptionData.RecStartTimestamp;
-            jumpRecPosition(timestamp);
+            jumpRecPosition(this.DriveData.OptionData.RecStartTimestamp);
         }
 
         /// <summary>
@@ -2134,8 +2132,7 @@ namespace TaltaNia
         /// </summary>
         private void jumpRecStopTimestampToolStripMenuItemToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DateTime timestamp = this.DriveData.OptionData.RecStopTimestamp;
-            jumpRecPosition(timestamp);
+            jumpRecPosition(this.DriveData.OptionData.RecStopTimestamp);
         }
 
         /// <summary>
