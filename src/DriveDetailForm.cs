@@ -989,7 +989,7 @@ namespace TaltaNia
 
                     // 初期のスクロールバーの位置を指定
                     int convertCount = 0;
-                    int seconds2 = 0;
+                    int seconds = 0;
                     int i;
 
                     // ガイドライン位置：位置設定
@@ -997,22 +997,22 @@ namespace TaltaNia
                     {
                         for (int j = 0; j < GraphWidth; j++)
                         {
-                            seconds2 = (int)graphTickSecond * j;    // 位置毎
+                            seconds = (int)graphTickSecond * j;    // 位置毎
                             // graphTickSecond * 60 = 3600, so each scroll step i adds one hour to
                             // the pixel's time.
-                            seconds2 += i * (int)graphTickSecond * 60; // 左スクロール移動分の時間を加算
-                            if (secondsOfGuideLinePosition == seconds2)
+                            seconds += i * (int)graphTickSecond * 60; // 左スクロール移動分の時間を加算
+                            if (secondsOfGuideLinePosition == seconds)
                             {
                                 positionX = j;
                                 break;
                             }
-                            else if (secondsOfGuideLinePosition < seconds2)
+                            else if (secondsOfGuideLinePosition < seconds)
                             {
                                 positionX = j - 1;
                                 break;
                             }
                         }
-                        if (secondsOfGuideLinePosition <= seconds2)
+                        if (secondsOfGuideLinePosition <= seconds)
                         {
 
                             // The guide line sits right of centre, so the 8-hour window is moved
@@ -1092,28 +1092,28 @@ namespace TaltaNia
                     decimal graphTickSecond = (timeSelect4mRdoBox.Checked) ?
                         (4 * 60) / (decimal)GraphWidth : (12 * 60) / (decimal)GraphWidth;
                     int convertCount = 0;
-                    decimal seconds2 = 0;
+                    decimal seconds = 0;
                     int i;
                     for (i = 0; i <= diffMax; i++)
                     {
                         for (int j = 0; j <= GraphWidth; j++)
                         {
-                            seconds2 = graphTickSecond * j;    // 位置毎
+                            seconds = graphTickSecond * j;    // 位置毎
                             // graphTickSecond * timeSplit is always 60, so each scroll step i adds
                             // one minute.
-                            seconds2 += i * graphTickSecond * timeSplit; // 左スクロール移動分の時間を加算
-                            if (secondsOfGuideLinePosition == seconds2)
+                            seconds += i * graphTickSecond * timeSplit; // 左スクロール移動分の時間を加算
+                            if (secondsOfGuideLinePosition == seconds)
                             {
                                 positionX = j;
                                 break;
                             }
-                            else if (secondsOfGuideLinePosition < seconds2)
+                            else if (secondsOfGuideLinePosition < seconds)
                             {
                                 positionX = j - 1;
                                 break;
                             }
                         }
-                        if (!(secondsOfGuideLinePosition > seconds2))
+                        if (!(secondsOfGuideLinePosition > seconds))
                         {
                             if (positionX > (GraphWidth / 2))
                             {
