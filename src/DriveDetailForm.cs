@@ -1681,18 +1681,18 @@ namespace TaltaNia
 
 
                 //ガイドライン
-                var tempChartData = new ChartDataSeries();
-                tempChartData.SymbolStyle.Shape = SymbolShapeEnum.None;
-                tempChartData.LineStyle.Color = ConfigData.Settings.Color.GuideLineColor;
-                tempChartData.LineStyle.Thickness = 1;
+                var guideLineSeries = new ChartDataSeries();
+                guideLineSeries.SymbolStyle.Shape = SymbolShapeEnum.None;
+                guideLineSeries.LineStyle.Color = ConfigData.Settings.Color.GuideLineColor;
+                guideLineSeries.LineStyle.Thickness = 1;
                 // One series object is added to all three charts, so the vertical line is drawn at
                 // the same X on each.
-                tempChartData.X.CopyDataIn(new int[] { positionX, positionX });
-                tempChartData.Y.CopyDataIn(new double[] { 0.0, 1500.0 });
+                guideLineSeries.X.CopyDataIn(new int[] { positionX, positionX });
+                guideLineSeries.Y.CopyDataIn(new double[] { 0.0, 1500.0 });
 
-                this.speedGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(tempChartData);
-                this.distGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(tempChartData);
-                this.revoGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(tempChartData);
+                this.speedGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(guideLineSeries);
+                this.distGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(guideLineSeries);
+                this.revoGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(guideLineSeries);
             }
             finally
             {
