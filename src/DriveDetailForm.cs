@@ -1386,10 +1386,10 @@ namespace TaltaNia
                 DateTime selectedDate = Convert.ToDateTime(dateSelectCmbBox.Text + " 00:00:00");
 
                 // 記録開始日から選択日までのデータ数（1秒2データ）
-                int seconds = CommonLib.DateDiff(DriveData.OptionData.RecStartTimestamp, selectedDate) * 60 * 60 * 48;
+                int dataCountToSelectedDate = CommonLib.DateDiff(DriveData.OptionData.RecStartTimestamp, selectedDate) * 60 * 60 * 48;
 
                 //ガイドラインの値を1秒間のデータ変更する
-                int convertedPosition = (int)(secondsOfGuideLinePosition * 2) + seconds;  // X座標　(2データ連続) + コンバート数
+                int convertedPosition = (int)(secondsOfGuideLinePosition * 2) + dataCountToSelectedDate;  // X座標　(2データ連続) + コンバート数
                 ReturnValue<DispRangeGraphData> retV = graphData.GetDispRangeGraphData(convertedPosition, displayScope);
 
                 // ガイドライン時刻
