@@ -2035,7 +2035,7 @@ namespace TaltaNia
                 var operationData = DriveData.OptionData;
                 // Only a change of driver code is passed as the change flag; other edits are
                 // written with false.
-                bool anyChange = operationData.DriverCode != driverData.Code;
+                bool driverCodeChanged = operationData.DriverCode != driverData.Code;
                 int savedDriverCode = operationData.DriverCode;
 
 
@@ -2064,7 +2064,7 @@ namespace TaltaNia
                 operationData.AreaCode8 = area8Data != null ? area8Data.Code : -1;
                 operationData.AreaName8 = area8Data != null ? area8Data.Name : string.Empty;
 
-                var retV = DriveData.UpdateOptionFile(anyChange);
+                var retV = DriveData.UpdateOptionFile(driverCodeChanged);
                 // If the renamed files already exist, message 1025 is shown and the form stays open.
                 // The fields above have already been changed in memory, except the driver code,
                 // which is put back so that the next save renames the files again.
