@@ -1919,18 +1919,18 @@ namespace TaltaNia
                     {
                         if (speedGraphL.ChartGroups.Group0.DataCoordToCoord(point.X, point.Y, ref dataCoordX, ref dataCoordY) == true)
                         {
-                            Point[] point2 = new Point[3];
-                            point2[0] = new Point(dataCoordX, dataCoordY);
-                            point2[1] = new Point(dataCoordX - lineHalfWidth, dataCoordY + lineHeight);
-                            point2[2] = new Point(dataCoordX + lineHalfWidth, dataCoordY + lineHeight);
+                            Point[] stopMarkPoints = new Point[3];
+                            stopMarkPoints[0] = new Point(dataCoordX, dataCoordY);
+                            stopMarkPoints[1] = new Point(dataCoordX - lineHalfWidth, dataCoordY + lineHeight);
+                            stopMarkPoints[2] = new Point(dataCoordX + lineHalfWidth, dataCoordY + lineHeight);
 
                             using (SolidBrush truckSolidBlush2 = new SolidBrush(ConfigData.Settings.Color.TenMinStopMarkSolidColor))
                             {
-                                e.Graphics.FillPolygon(truckSolidBlush2, point2);
+                                e.Graphics.FillPolygon(truckSolidBlush2, stopMarkPoints);
                             }
                             using (Pen pen = new Pen(ConfigData.Settings.Color.TenMinStopMarkLineColor))
                             {
-                                e.Graphics.DrawPolygon(pen, point2);
+                                e.Graphics.DrawPolygon(pen, stopMarkPoints);
                             }
 
 
@@ -2299,18 +2299,18 @@ namespace TaltaNia
                     {
                         if (speedGraphL.ChartGroups.Group0.DataCoordToCoord(point.X, point.Y, ref dataCoordX, ref dataCoordY) == true)
                         {
-                            Point[] point2 = new Point[3];
-                            point2[0] = new Point(dataCoordX, dataCoordY);
-                            point2[1] = new Point(dataCoordX - lineHalfWidth, dataCoordY + lineHeight);
-                            point2[2] = new Point(dataCoordX + lineHalfWidth, dataCoordY + lineHeight);
+                            Point[] stopMarkPoints = new Point[3];
+                            stopMarkPoints[0] = new Point(dataCoordX, dataCoordY);
+                            stopMarkPoints[1] = new Point(dataCoordX - lineHalfWidth, dataCoordY + lineHeight);
+                            stopMarkPoints[2] = new Point(dataCoordX + lineHalfWidth, dataCoordY + lineHeight);
 
                             using (SolidBrush truckSolidBlush2 = new SolidBrush(ConfigData.Settings.Color.TenMinStopMarkSolidColor))
                             {
-                                e.Graphics.FillPolygon(truckSolidBlush2, point2);
+                                e.Graphics.FillPolygon(truckSolidBlush2, stopMarkPoints);
                             }
                             using (Pen pen = new Pen(ConfigData.Settings.Color.TenMinStopMarkLineColor))
                             {
-                                e.Graphics.DrawPolygon(pen, point2);
+                                e.Graphics.DrawPolygon(pen, stopMarkPoints);
                             }
                         }
                     }
