@@ -1099,7 +1099,7 @@ namespace TaltaNia
                     iStartTimePosition = (int)(printStartPageDate - printStartPageDate.Date).TotalMinutes;  // Date: 00:00:00起点
 
                     iWidthCount = Graph.WidthCount12m;
-                    iScope = (int)(iWidthCount / 40);                                                         // 1分刻み
+                    iScope = iWidthCount / 40;                                                                // 1分刻み
                 }
                 else                                                                                // 4分
                 {
