@@ -247,9 +247,6 @@ namespace TaltaNia
                         "ＭＳ ゴシック", 10.0f);
                 }
 
-                /// <summary>
-                /// The tick code uses the literals 2.5, 1.5 and 1.0 mm, which match these values.
-                /// </summary>
                 static public class Width
                 {
                     public const double Long = 2.5;                                                 // 目盛り線 長
@@ -1143,10 +1140,10 @@ namespace TaltaNia
                         // any sub-ticks run past the frame.
                         if(iCounter == iScope)
                         {
-                            drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + 2.5, 	// 長目盛り
+                            drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + Graph.Scale.Width.Long, 	// 長目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
                         
-                            drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - 2.5,
+                            drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
                             drawString("時", 2,
@@ -1159,80 +1156,80 @@ namespace TaltaNia
                         drawString(iStartTimeScope.ToString(), 2,
                                 Graph.Scale.String.Font, dScalePX - 2, dScaleLabelY);   // チャート横軸制御表示
                         
-                        drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + 2.5, 	// 長目盛り
+                        drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + Graph.Scale.Width.Long, 	// 長目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - 2.5,
+                        drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
                         // Each 3-hour interval of 18 mm is split into twelfths of 1.5 mm, that is
                         // 15 minutes. Long ticks fall on the hours (4/12, 8/12), medium ticks on
                         // the half hours (2/12, 6/12, 10/12), and short ticks on the quarter
                         // hours.
-                        drawLine(dScalePX + dScaleInterval * 1 / 12, dScaleUpperY, dScalePX + dScaleInterval * 1 / 12, dScaleUpperY + 1.0,	// 短目盛り
+                        drawLine(dScalePX + dScaleInterval * 1 / 12, dScaleUpperY, dScalePX + dScaleInterval * 1 / 12, dScaleUpperY + Graph.Scale.Width.Short,	// 短目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 1 / 12, dScaleLowerY, dScalePX + dScaleInterval * 1 / 12, dScaleLowerY - 1.0,
+                        drawLine(dScalePX + dScaleInterval * 1 / 12, dScaleLowerY, dScalePX + dScaleInterval * 1 / 12, dScaleLowerY - Graph.Scale.Width.Short,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 2 / 12, dScaleUpperY, dScalePX + dScaleInterval * 2 / 12, dScaleUpperY + 1.5,	// 中目盛り
+                        drawLine(dScalePX + dScaleInterval * 2 / 12, dScaleUpperY, dScalePX + dScaleInterval * 2 / 12, dScaleUpperY + Graph.Scale.Width.Middle,	// 中目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 2 / 12, dScaleLowerY, dScalePX + dScaleInterval * 2 / 12, dScaleLowerY - 1.5,
+                        drawLine(dScalePX + dScaleInterval * 2 / 12, dScaleLowerY, dScalePX + dScaleInterval * 2 / 12, dScaleLowerY - Graph.Scale.Width.Middle,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style); 
 
-                        drawLine(dScalePX + dScaleInterval * 3 / 12, dScaleUpperY, dScalePX + dScaleInterval * 3 / 12, dScaleUpperY + 1.0,	// 短目盛り
+                        drawLine(dScalePX + dScaleInterval * 3 / 12, dScaleUpperY, dScalePX + dScaleInterval * 3 / 12, dScaleUpperY + Graph.Scale.Width.Short,	// 短目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 3 / 12, dScaleLowerY, dScalePX + dScaleInterval * 3 / 12, dScaleLowerY - 1.0,
+                        drawLine(dScalePX + dScaleInterval * 3 / 12, dScaleLowerY, dScalePX + dScaleInterval * 3 / 12, dScaleLowerY - Graph.Scale.Width.Short,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 4 / 12, dScaleUpperY, dScalePX + dScaleInterval * 4 / 12, dScaleUpperY + 2.5,      // 長目盛り
+                        drawLine(dScalePX + dScaleInterval * 4 / 12, dScaleUpperY, dScalePX + dScaleInterval * 4 / 12, dScaleUpperY + Graph.Scale.Width.Long,      // 長目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 4 / 12, dScaleLowerY, dScalePX + dScaleInterval * 4 / 12, dScaleLowerY - 2.5,           
+                        drawLine(dScalePX + dScaleInterval * 4 / 12, dScaleLowerY, dScalePX + dScaleInterval * 4 / 12, dScaleLowerY - Graph.Scale.Width.Long,           
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 5 / 12, dScaleUpperY, dScalePX + dScaleInterval * 5 / 12, dScaleUpperY + 1.0,      // 短目盛り
+                        drawLine(dScalePX + dScaleInterval * 5 / 12, dScaleUpperY, dScalePX + dScaleInterval * 5 / 12, dScaleUpperY + Graph.Scale.Width.Short,      // 短目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);   
 
-                        drawLine(dScalePX + dScaleInterval * 5 / 12, dScaleLowerY, dScalePX + dScaleInterval * 5 / 12, dScaleLowerY - 1.0,         
+                        drawLine(dScalePX + dScaleInterval * 5 / 12, dScaleLowerY, dScalePX + dScaleInterval * 5 / 12, dScaleLowerY - Graph.Scale.Width.Short,         
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);     
 
-                        drawLine(dScalePX + dScaleInterval * 6 / 12, dScaleUpperY, dScalePX + dScaleInterval * 6 / 12, dScaleUpperY + 1.5,      // 中目盛り
+                        drawLine(dScalePX + dScaleInterval * 6 / 12, dScaleUpperY, dScalePX + dScaleInterval * 6 / 12, dScaleUpperY + Graph.Scale.Width.Middle,      // 中目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);    
 
-                        drawLine(dScalePX + dScaleInterval * 6 / 12, dScaleLowerY, dScalePX + dScaleInterval * 6 / 12, dScaleLowerY - 1.5,        
+                        drawLine(dScalePX + dScaleInterval * 6 / 12, dScaleLowerY, dScalePX + dScaleInterval * 6 / 12, dScaleLowerY - Graph.Scale.Width.Middle,        
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);       
 
-                        drawLine(dScalePX + dScaleInterval * 7 / 12, dScaleUpperY, dScalePX + dScaleInterval * 7 / 12, dScaleUpperY + 1.0,      // 短目盛り
+                        drawLine(dScalePX + dScaleInterval * 7 / 12, dScaleUpperY, dScalePX + dScaleInterval * 7 / 12, dScaleUpperY + Graph.Scale.Width.Short,      // 短目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);   
 
-                        drawLine(dScalePX + dScaleInterval * 7 / 12, dScaleLowerY, dScalePX + dScaleInterval * 7 / 12, dScaleLowerY - 1.0,                     
+                        drawLine(dScalePX + dScaleInterval * 7 / 12, dScaleLowerY, dScalePX + dScaleInterval * 7 / 12, dScaleLowerY - Graph.Scale.Width.Short,                     
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);      
 
-                        drawLine(dScalePX + dScaleInterval * 8 / 12, dScaleUpperY, dScalePX + dScaleInterval * 8 / 12, dScaleUpperY + 2.5,      // 長目盛り
+                        drawLine(dScalePX + dScaleInterval * 8 / 12, dScaleUpperY, dScalePX + dScaleInterval * 8 / 12, dScaleUpperY + Graph.Scale.Width.Long,      // 長目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);   
 
-                        drawLine(dScalePX + dScaleInterval * 8 / 12, dScaleLowerY, dScalePX + dScaleInterval * 8 / 12, dScaleLowerY - 2.5,        
+                        drawLine(dScalePX + dScaleInterval * 8 / 12, dScaleLowerY, dScalePX + dScaleInterval * 8 / 12, dScaleLowerY - Graph.Scale.Width.Long,        
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);       
 
-                        drawLine(dScalePX + dScaleInterval * 9 / 12, dScaleUpperY, dScalePX + dScaleInterval * 9 / 12, dScaleUpperY + 1.0,	// 短目盛り
+                        drawLine(dScalePX + dScaleInterval * 9 / 12, dScaleUpperY, dScalePX + dScaleInterval * 9 / 12, dScaleUpperY + Graph.Scale.Width.Short,	// 短目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 9 / 12, dScaleLowerY, dScalePX + dScaleInterval * 9 / 12, dScaleLowerY - 1.0,
+                        drawLine(dScalePX + dScaleInterval * 9 / 12, dScaleLowerY, dScalePX + dScaleInterval * 9 / 12, dScaleLowerY - Graph.Scale.Width.Short,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 10 / 12, dScaleUpperY, dScalePX + dScaleInterval * 10 / 12, dScaleUpperY + 1.5,	// 中目盛り
+                        drawLine(dScalePX + dScaleInterval * 10 / 12, dScaleUpperY, dScalePX + dScaleInterval * 10 / 12, dScaleUpperY + Graph.Scale.Width.Middle,	// 中目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 10 / 12, dScaleLowerY, dScalePX + dScaleInterval * 10 / 12, dScaleLowerY - 1.5,
+                        drawLine(dScalePX + dScaleInterval * 10 / 12, dScaleLowerY, dScalePX + dScaleInterval * 10 / 12, dScaleLowerY - Graph.Scale.Width.Middle,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 11 / 12, dScaleLowerY, dScalePX + dScaleInterval * 11 / 12, dScaleLowerY - 1.0,          
+                        drawLine(dScalePX + dScaleInterval * 11 / 12, dScaleLowerY, dScalePX + dScaleInterval * 11 / 12, dScaleLowerY - Graph.Scale.Width.Short,          
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);           	
                         
-                        drawLine(dScalePX + dScaleInterval * 11 / 12, dScaleUpperY, dScalePX + dScaleInterval * 11 / 12, dScaleUpperY + 1.0,	// 短目盛り
+                        drawLine(dScalePX + dScaleInterval * 11 / 12, dScaleUpperY, dScalePX + dScaleInterval * 11 / 12, dScaleUpperY + Graph.Scale.Width.Short,	// 短目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
                         // Labels read 0, 3, ..., 21, with 時 at the right edge.
@@ -1242,10 +1239,10 @@ namespace TaltaNia
                     {
                         if (iCounter == iScope)
                         {
-                            drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + 2.5,
+                            drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
                             
-                            drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - 2.5,
+                            drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
                             drawString("時", 2,
@@ -1257,17 +1254,17 @@ namespace TaltaNia
                         drawString(iStartTimeScope.ToString(), 2,
                                 Graph.Scale.String.Font, dScalePX - 2, dScaleLabelY); 
                         
-                        drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + 2.5,
+                        drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - 2.5,
+                        drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
                         // The half-interval tick marks the half hour, 9 mm from each hour tick.
-                        drawLine(dScalePX + dScaleInterval * 1 / 2, dScaleLowerY, dScalePX + dScaleInterval * 1 / 2, dScaleLowerY - 1.5,		// 8時間用中目盛り
+                        drawLine(dScalePX + dScaleInterval * 1 / 2, dScaleLowerY, dScalePX + dScaleInterval * 1 / 2, dScaleLowerY - Graph.Scale.Width.Middle,		// 8時間用中目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX + dScaleInterval * 1 / 2, dScaleUpperY, dScalePX + dScaleInterval * 1 / 2, dScaleUpperY + 1.5,		// 8時間用中目盛り
+                        drawLine(dScalePX + dScaleInterval * 1 / 2, dScaleUpperY, dScalePX + dScaleInterval * 1 / 2, dScaleUpperY + Graph.Scale.Width.Middle,		// 8時間用中目盛り
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);   
 
                         // Labels run from the page's start hour, e.g. 8 to 15, with 時 at the right
@@ -1278,10 +1275,10 @@ namespace TaltaNia
                     {
                         if (iCounter == iScope)
                         {
-                            drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + 2.5,
+                            drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
                             
-                            drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - 2.5,
+                            drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
                             drawString("分", 2,
@@ -1299,10 +1296,10 @@ namespace TaltaNia
                         drawString(date.ToString("HH:mm"), 0,
                                 Graph.Scale.String.Font, dScalePX - 4, dScaleLabelY);
 
-                        drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + 2.5,
+                        drawLine(dScalePX, dScaleUpperY, dScalePX, dScaleUpperY + Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
-                        drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - 2.5,
+                        drawLine(dScalePX, dScaleLowerY, dScalePX, dScaleLowerY - Graph.Scale.Width.Long,
                                 Graph.Scale.Line.Width, Graph.Scale.Line.Color, Graph.Scale.Line.Style);
 
                         iStartTimeScope += 1;
