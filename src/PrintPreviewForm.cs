@@ -912,13 +912,13 @@ namespace TaltaNia
                 drawString(CommonLib.TimespanToString(tsDriveTime), Minor.RecordInfoMaxLength,
                                 Minor.ItemFont, Minor.RecInfoDataPX, Minor.DriveTimePY);
 
-                TimeSpan msDriveTime = op.MaxDriveTimeSpan;
+                TimeSpan tsMaxDriveTime = op.MaxDriveTimeSpan;
                 // Same cap for the longest continuous drive time.
-                if (op.RecTimeSpan < msDriveTime)
+                if (op.RecTimeSpan < tsMaxDriveTime)
                 {
-                    msDriveTime = op.RecTimeSpan;
+                    tsMaxDriveTime = op.RecTimeSpan;
                 }
-                drawString(CommonLib.TimespanToString(msDriveTime), Minor.RecordInfoMaxLength,
+                drawString(CommonLib.TimespanToString(tsMaxDriveTime), Minor.RecordInfoMaxLength,
                                 Minor.ItemFont, Minor.RecInfoDataPX, Minor.MaxDriveTimePY);
 
                 // 最高速度は一度km変換してから1桁目で切り捨てて整数として表示する
@@ -1457,32 +1457,32 @@ namespace TaltaNia
                     StopTimeInfoList = StopTimeInfoList,                        // 停止情報リスト
                 };
 
-                double iDataLineWidth = 0.0;            // データ線の太さ
+                double dDataLineWidth = 0.0;            // データ線の太さ
                 if (Mode == GraphMode.TwentyFourHour)
                 {
                     // GraphWidth must equal iWidthCount above. The data lines scale X by
                     // GraphWidth, while the max-speed and stop marks scale it by iWidthCount.
                     drawGraphCondition.GraphWidth = Graph.WidthCount24H;
                     drawGraphCondition.Scope = 120;
-                    iDataLineWidth = Graph.DataLine.Width24H;
+                    dDataLineWidth = Graph.DataLine.Width24H;
                 }
                 else if (Mode == GraphMode.EightHour)
                 {
                     drawGraphCondition.GraphWidth = Graph.WidthCount8H;
                     drawGraphCondition.Scope = 40;
-                    iDataLineWidth = Graph.DataLine.Width8H;
+                    dDataLineWidth = Graph.DataLine.Width8H;
                 }
                 else if (Mode == GraphMode.TwelveMinute)
                 {
                     drawGraphCondition.GraphWidth = Graph.WidthCount12m;
                     drawGraphCondition.Scope = 3;
-                    iDataLineWidth = Graph.DataLine.Width12m;
+                    dDataLineWidth = Graph.DataLine.Width12m;
                 }
                 else
                 {
                     drawGraphCondition.GraphWidth = Graph.WidthCount4m;
                     drawGraphCondition.Scope = 1;
-                    iDataLineWidth = Graph.DataLine.Width4m;
+                    dDataLineWidth = Graph.DataLine.Width4m;
                 }
 
                 // データ線の作成
@@ -1506,17 +1506,17 @@ namespace TaltaNia
                     // and y = 135 − 90 / 1500 × 600 = 99 mm.
                     drawLine(SpeedGraph.FrameStartPX + SpeedGraph.FrameWidth / drawGraphCondition.GraphWidth * iSpeedStartX, SpeedGraph.FrameStartPY - SpeedGraph.FrameHeight / SpeedGraph.HeightCount * dSpeedStartY,
                                 SpeedGraph.FrameStartPX + SpeedGraph.FrameWidth / drawGraphCondition.GraphWidth * iSpeedEndX, SpeedGraph.FrameStartPY - SpeedGraph.FrameHeight / SpeedGraph.HeightCount * dSpeedEndY,
-                                    iDataLineWidth, SpeedGraph.DataLineColor, Graph.DataLine.Style);
+                                    dDataLineWidth, SpeedGraph.DataLineColor, Graph.DataLine.Style);
 
                     // 距離
                     drawLine(DistGraph.FrameStartPX + DistGraph.FrameWidth / drawGraphCondition.GraphWidth * drawGraphCondition.DistanceChartData[i].Item1[0], DistGraph.FrameStartPY - DistGraph.FrameHeight / DistGraph.HeightCount * drawGraphCondition.DistanceChartData[i].Item2[0], 
                                 DistGraph.FrameStartPX + DistGraph.FrameWidth / drawGraphCondition.GraphWidth * drawGraphCondition.DistanceChartData[i].Item1[1], DistGraph.FrameStartPY - DistGraph.FrameHeight / DistGraph.HeightCount * drawGraphCondition.DistanceChartData[i].Item2[1],
-                                    iDataLineWidth, DistGraph.DataLineColor, Graph.DataLine.Style);
+                                    dDataLineWidth, DistGraph.DataLineColor, Graph.DataLine.Style);
 
                     // 回転
                     drawLine(RevoGraph.FrameStartPX + RevoGraph.FrameWidth / drawGraphCondition.GraphWidth * drawGraphCondition.EngineChartData[i].Item1[0], RevoGraph.FrameStartPY - RevoGraph.FrameHeight / RevoGraph.HeightCount * drawGraphCondition.EngineChartData[i].Item2[0],
                                 RevoGraph.FrameStartPX + RevoGraph.FrameWidth / drawGraphCondition.GraphWidth * drawGraphCondition.EngineChartData[i].Item1[1], RevoGraph.FrameStartPY - RevoGraph.FrameHeight / RevoGraph.HeightCount * drawGraphCondition.EngineChartData[i].Item2[1],
-                                    iDataLineWidth, RevoGraph.DataLineColor, Graph.DataLine.Style);
+                                    dDataLineWidth, RevoGraph.DataLineColor, Graph.DataLine.Style);
                 }
 
                 // 最高速度表示
@@ -1544,23 +1544,23 @@ namespace TaltaNia
 
                     double dPosX = 0.0;
                     double dPosY = 0.0;
-                    int iNearPosInNearSmallFrameY = 0;
+                    int iMaxSpeedMarkPosY = 0;
 
                     // The mark height is capped at 1400 (140 km/h), which puts it at 51 mm, so the
                     // mark and its label at 46 mm stay inside the speed frame whose top is at 45
                     // mm. The printed value still uses the uncapped speed.
                     if (drawGraphCondition.MaxSpeedPositionY <= Graph.LimitMaxSpeed)
                     {
-                        iNearPosInNearSmallFrameY = drawGraphCondition.MaxSpeedPositionY;
+                        iMaxSpeedMarkPosY = drawGraphCondition.MaxSpeedPositionY;
                     }
                     else
                     {
-                        iNearPosInNearSmallFrameY = Graph.LimitMaxSpeed;                        // 上限を超えているときは、上限の位置に描写する
+                        iMaxSpeedMarkPosY = Graph.LimitMaxSpeed;                                // 上限を超えているときは、上限の位置に描写する
                     }
 
                     dPosX = SpeedGraph.FrameStartPX + SpeedGraph.FrameWidth / iWidthCount * drawGraphCondition.MaxSpeedPositionX;
                     renderPolygon.X = (Unit)(dPosX + "mm");
-                    dPosY = SpeedGraph.FrameStartPY - SpeedGraph.FrameHeight / SpeedGraph.HeightCount * iNearPosInNearSmallFrameY;
+                    dPosY = SpeedGraph.FrameStartPY - SpeedGraph.FrameHeight / SpeedGraph.HeightCount * iMaxSpeedMarkPosY;
                     renderPolygon.Y = (Unit)(dPosY + "mm");
                     printDocument.Body.Children.Add(renderPolygon);
 
