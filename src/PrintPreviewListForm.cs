@@ -140,36 +140,36 @@ namespace TaltaNia
                 hederTitle.Style.Font = docTitleFont;                               //ヘッダーのタイトルフォント
                 header.Children.Add(hederTitle);
 
-                C1.C1Preview.RenderText headerDate1 = new C1.C1Preview.RenderText(doc);
-                headerDate1.Style.Font = docFont;                                   //ヘッダーの文字フォント
-                headerDate1.Y = "8mm";
-                header.Children.Add(headerDate1);
+                C1.C1Preview.RenderText headerAggregateSpan = new C1.C1Preview.RenderText(doc);
+                headerAggregateSpan.Style.Font = docFont;                           //ヘッダーの文字フォント
+                headerAggregateSpan.Y = "8mm";
+                header.Children.Add(headerAggregateSpan);
 
-                C1.C1Preview.RenderText headerDate2 = new C1.C1Preview.RenderText(doc);
-                headerDate2.Style.Font = docFont;                                   //ヘッダーの文字フォント
-                headerDate2.Y = "12mm";
-                header.Children.Add(headerDate2);
+                C1.C1Preview.RenderText headerSearchCondition = new C1.C1Preview.RenderText(doc);
+                headerSearchCondition.Style.Font = docFont;                         //ヘッダーの文字フォント
+                headerSearchCondition.Y = "12mm";
+                header.Children.Add(headerSearchCondition);
 
-                C1.C1Preview.RenderText headerTime1 = new C1.C1Preview.RenderText(doc);
-                headerTime1.Style.Font = docFont;                                   //ヘッダーの文字フォント
+                C1.C1Preview.RenderText headerAdminName = new C1.C1Preview.RenderText(doc);
+                headerAdminName.Style.Font = docFont;                               //ヘッダーの文字フォント
                 // Both header texts are children of the same padded area, so the period text on
                 // the 8mm line has 70mm before the administrator name starts on that line.
-                headerTime1.X = "70mm";
-                headerTime1.Y = "8mm";
-                header.Children.Add(headerTime1);
+                headerAdminName.X = "70mm";
+                headerAdminName.Y = "8mm";
+                header.Children.Add(headerAdminName);
 
-                C1.C1Preview.RenderText headerTime2 = new C1.C1Preview.RenderText(doc);
-                headerTime2.Style.Font = docFont;                                   //ヘッダーの文字フォント
-                headerTime2.X = "234mm";
-                headerTime2.Y = "8mm";
-                header.Children.Add(headerTime2);
+                C1.C1Preview.RenderText headerPrintTime = new C1.C1Preview.RenderText(doc);
+                headerPrintTime.Style.Font = docFont;                               //ヘッダーの文字フォント
+                headerPrintTime.X = "234mm";
+                headerPrintTime.Y = "8mm";
+                header.Children.Add(headerPrintTime);
 
                 hederTitle.Text = "検索結果データ一覧表　　　";
-                headerDate1.Text = "集計期間：" + createAggregateSpan();
-                headerDate2.Text = "検索条件：" + createSearchCondition();
-                headerTime1.Text = "管理者名：" + CommonLib.ChangeBrackets(AdminData.LoginAdminData?.Name);
+                headerAggregateSpan.Text = "集計期間：" + createAggregateSpan();
+                headerSearchCondition.Text = "検索条件：" + createSearchCondition();
+                headerAdminName.Text = "管理者名：" + CommonLib.ChangeBrackets(AdminData.LoginAdminData?.Name);
                 // The time is taken when the document is built on load, not when the printer runs.
-                headerTime2.Text = "印刷日時：" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                headerPrintTime.Text = "印刷日時：" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 
                 doc.PageLayout.PageHeader = header;
                 #endregion
