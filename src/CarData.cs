@@ -389,23 +389,22 @@ namespace TaltaNia
                 Log.MethodStart(removeData);
 
                 // 削除対象の位置を探す
-                int id = list.FindIndex(c => c.Id == removeData.Id);
-                // id here is a list index, not a record Id. RemoveAt and Insert below both use
-                // this index.
-                if (id == -1)
+                int index = list.FindIndex(c => c.Id == removeData.Id);
+                // RemoveAt and Insert below both use this index.
+                if (index == -1)
                 {
                     return ReturnValue.CreateDefault<int>(ErrorCode.NotFoundData);
                 }
 
                 // データの削除
-                list.RemoveAt(id);
+                list.RemoveAt(index);
 
                 // ファイルに対する書き込みに失敗した場合は、データを戻す
                 if (!Write())
                 {
                     // Reinserting at the same index restores the original order, because a failed
                     // Write leaves the list untouched.
-                    list.Insert(id, removeData);
+                    list.Insert(index, removeData);
 
                     return ReturnValue.CreateDefault<int>(ErrorCode.WriteFailure);
                 }

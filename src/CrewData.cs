@@ -383,22 +383,22 @@ namespace TaltaNia
                 Log.MethodStart(removeData);
 
                 // 削除対象の位置を探す
-                int id = list.FindIndex(c => c.Id == removeData.Id);
+                int index = list.FindIndex(c => c.Id == removeData.Id);
                 // A list index, reused for the Insert rollback below.
-                if (id == -1)
+                if (index == -1)
                 {
                     return ReturnValue.CreateDefault<int>(ErrorCode.NotFoundData);
                 }
 
                 // データの削除
-                list.RemoveAt(id);
+                list.RemoveAt(index);
 
                 // ファイルに対する書き込みに失敗した場合は、データを戻す
                 if (!Write())
                 {
                     // Reinserting at the same index restores order, because a failed Write leaves
                     // the list unchanged.
-                    list.Insert(id, removeData);
+                    list.Insert(index, removeData);
 
                     return ReturnValue.CreateDefault<int>(ErrorCode.WriteFailure);
                 }
