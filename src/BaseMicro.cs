@@ -1273,7 +1273,7 @@ namespace TaltaNia
                     //0x80000000のフラグがたっている状況
                     if ((time1 & 0x80000000) != 0) {
                         //フラグを除去して繰り上げる
-                        time1 &= 0x7FFFFFFF;
+                        time1 &= BaseMicro.DigiDataHeadTimeMask;
                         time1++;
                     }  
                     //0x80000000のフラグがたっていない状況
@@ -1283,7 +1283,7 @@ namespace TaltaNia
                     }
                 }
                 //フラグを除去した値が開始時刻より小さい
-                if ((time1 & 0x7FFFFFFF) < startTime) {
+                if ((time1 & BaseMicro.DigiDataHeadTimeMask) < startTime) {
                     return ReturnValue.CreateDefault<Void>(ErrorCode.Argument);
                 }
 
@@ -1614,7 +1614,7 @@ namespace TaltaNia
                     string[] wkNames = Path.GetFileNameWithoutExtension(saveFileName).Split('_');
                     wkNames[3] = "*";
                     string workName = string.Join("_", wkNames);
-                    string searchFile = workName.Substring(0, workName.Length - 10);
+                    string searchFile = workName.Substring(0, workName.Length - Constants.Files.FileNameOneElementLength);
                     searchFile = Path.Combine(Path.GetDirectoryName(saveFileName), searchFile);
                     //車輌コードの"*"は任意の文字列として比較する
                     if (saveFileList.Any(file => Regex.IsMatch(file, "^" + Regex.Escape(searchFile).Replace(@"\*", ".*")))) {
@@ -1747,7 +1747,7 @@ namespace TaltaNia
                 string[] names = Path.GetFileNameWithoutExtension(filePath).Split('_');
                 names[3] = "*";
                 string wk1 = string.Join("_", names);
-                string wk2 = wk1.Substring(0, wk1.Length - 10) + "*.*";
+                string wk2 = wk1.Substring(0, wk1.Length - Constants.Files.FileNameOneElementLength) + "*.*";
                 string[] path = Directory.GetFiles(folder, wk2);
 
                 // ドライブ番号での検索結果が見つからない場合は処理を終える
@@ -2169,7 +2169,7 @@ namespace TaltaNia
                         }
 
                         //速度データの情報がない場合はエラー返却
-                        if (infoTable.Length <= 1 || infoTable[1].Size < 1) {
+                        if (infoTable.Length <= 1 || infoTable[OriginalFileInfoIndex.Speed].Size < 1) {
                             return ReturnValue.CreateDefault<Void>(ErrorCode.NotFoundData);
                         }
 
@@ -2177,15 +2177,15 @@ namespace TaltaNia
 
                         ReadFileInfo speed = new ReadFileInfo() {
                             FileName = BaseMicro.FileNameSpeed,
-                            StartAddress = infoTable[1].StartAddress,
-                            Size = infoTable[1].Size,
+                            StartAddress = infoTable[OriginalFileInfoIndex.Speed].StartAddress,
+                            Size = infoTable[OriginalFileInfoIndex.Speed].Size,
                         };
                         readFileInfoList.Add(speed);
 
                         ReadFileInfo engine = new ReadFileInfo() {
                             FileName = BaseMicro.FileNameEngine,
-                            StartAddress = infoTable[2].StartAddress,
-                            Size = infoTable[2].Size,
+                            StartAddress = infoTable[OriginalFileInfoIndex.Engine].StartAddress,
+                            Size = infoTable[OriginalFileInfoIndex.Engine].Size,
                         };
                         readFileInfoList.Add(engine);
 
