@@ -2155,7 +2155,7 @@ namespace TaltaNia
                         SddFileHeadTable headTable = MarshalUtils.ByteArrayToStructure<SddFileHeadTable>(buf);
 
                         fs.Seek(headTable.FileInfo.StartAddress, SeekOrigin.Begin);
-                        checkRemainLength(fs, (long)headTable.FileInfo.Size);
+                        checkRemainLength(fs, headTable.FileInfo.Size);
                         var count = (long)headTable.FileInfo.Size / SddFileInfoTable.MarshalSize;
                         SddFileInfoTable[] infoTable = new SddFileInfoTable[count];
                         for (int i = 0; i < count; i++) {
@@ -2191,13 +2191,13 @@ namespace TaltaNia
 
                         // 速度データを取得
                         fs.Seek(headTable.FileInfo.StartAddress + speed.StartAddress, SeekOrigin.Begin);
-                        checkRemainLength(fs, (long)speed.Size);
+                        checkRemainLength(fs, speed.Size);
                         speedDump = new byte[speed.Size];
                         readSafeFileStream(fs, speedDump, 0, (int)speed.Size);
 
                         // エンジンデータを取得
                         fs.Seek(headTable.FileInfo.StartAddress + engine.StartAddress, SeekOrigin.Begin);
-                        checkRemainLength(fs, (long)engine.Size);
+                        checkRemainLength(fs, engine.Size);
                         engineDump = new byte[engine.Size];
                         readSafeFileStream(fs, engineDump, 0, (int)engine.Size);
                     }
