@@ -1766,9 +1766,8 @@ namespace TaltaNia
                     }
 
                     // 保存対象の判読結果ファイルドキュメント情報も破棄する
-                    string wk3 = Path.GetDirectoryName(itemPath);
-                    string wk4 = Path.GetFileNameWithoutExtension(itemPath);
-                    saveFileList.Remove(Path.Combine(wk3, wk4));
+                    saveFileList.Remove(Path.Combine(Path.GetDirectoryName(itemPath),
+                                                     Path.GetFileNameWithoutExtension(itemPath)));
                 }
 
                 return ReturnValue.CreateDefault<Void>(ErrorCode.None);
@@ -1996,12 +1995,10 @@ namespace TaltaNia
                 parseData.DriveDistance = parseData.RecStopDistance - parseData.RecStartDistance;
 
                 // 運転時間
-                TimeSpan driveTimeSpan = DigiTachoUtils.GetDriveTimeSpan(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp);
-                parseData.DriveTimeSpan = driveTimeSpan;
+                parseData.DriveTimeSpan = DigiTachoUtils.GetDriveTimeSpan(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp);
 
                 // 最高速度
-                MaxSpeedInfo maxSpeedInf = DigiTachoUtils.GetMaxSpeed(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp);
-                parseData.MaxSpeed = maxSpeedInf.Speed;
+                parseData.MaxSpeed = DigiTachoUtils.GetMaxSpeed(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp).Speed;
 
                 // 最長連続車両動作時間
                 DigiTachoUtils.SetMaxDriveTimeSpan(parseData, measurementDataInfo);
@@ -2087,12 +2084,10 @@ namespace TaltaNia
                 parseData.DriveDistance = parseData.RecStopDistance - parseData.RecStartDistance;
 
                 // 運転時間
-                TimeSpan driveTimeSpan = DigiTachoUtils.GetDriveTimeSpan(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp);
-                parseData.DriveTimeSpan = driveTimeSpan;
+                parseData.DriveTimeSpan = DigiTachoUtils.GetDriveTimeSpan(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp);
 
                 // 最高速度
-                MaxSpeedInfo maxSpeedInf = DigiTachoUtils.GetMaxSpeed(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp);
-                parseData.MaxSpeed = maxSpeedInf.Speed;
+                parseData.MaxSpeed = DigiTachoUtils.GetMaxSpeed(measurementDataInfo, parseData.RecStartTimestamp, parseData.RecStopTimestamp).Speed;
 
                 // 最長連続車両動作時間
                 DigiTachoUtils.SetMaxDriveTimeSpan(parseData, measurementDataInfo);
@@ -2164,8 +2159,7 @@ namespace TaltaNia
 
                             EndianUtils.FixByteOrder<SddFileInfoTable>(subBuf, 0);
 
-                            var item = MarshalUtils.ByteArrayToStructure<SddFileInfoTable>(subBuf);
-                            infoTable[i] = item;
+                            infoTable[i] = MarshalUtils.ByteArrayToStructure<SddFileInfoTable>(subBuf);
                         }
 
                         //速度データの情報がない場合はエラー返却
