@@ -990,13 +990,13 @@ namespace TaltaNia
             uint timeSt = startTime * 2 + startTime05sec - expandDataInfo.StartPreset;
             uint timeEd = endTime * 2 + endTime05sec - expandDataInfo.StartPreset;
             int speed = digiSpeedInfo.Speed & 0x7FFF;
-            uint diff = expandDataInfo.LastSpeed;
-            long priceDiff = speed - diff;
+            uint lastSpeed = expandDataInfo.LastSpeed;
+            long speedDiff = speed - lastSpeed;
             for (int speedIndex = 1; speedIndex <= digiSpeedInfo.Count; speedIndex++) {
                 if (startTime == 0 || timeSt <= expandDataInfo.Position && expandDataInfo.Position <= timeEd) {
                     long workSpeed = speed;
                     if (digiSpeedInfo.Count > 1 && speedIndex < digiSpeedInfo.Count) {
-                        workSpeed = diff + priceDiff * speedIndex / digiSpeedInfo.Count;
+                        workSpeed = lastSpeed + speedDiff * speedIndex / digiSpeedInfo.Count;
                     }
 
                     long workDistance = workSpeed * 100L / 72 + expandDataInfo.DistancePuti;
@@ -1491,10 +1491,10 @@ namespace TaltaNia
                     number = time - (expandDataInfo.StartPreset + expandDataInfo.Position);
                 }
 
-                var diff = measurementDataInfo.DataList[expandDataInfo.Position - 1].Distance;
+                var lastDistance = measurementDataInfo.DataList[expandDataInfo.Position - 1].Distance;
                 for (int i = 0; i < number; i++) {
                     measurementDataInfo.DataList[expandDataInfo.Position].Speed = 0;
-                    measurementDataInfo.DataList[expandDataInfo.Position].Distance = diff;
+                    measurementDataInfo.DataList[expandDataInfo.Position].Distance = lastDistance;
                     if (expandDataInfo.Position + 1 >= ExpandDataMax) {
                         break;
                     }
@@ -1574,14 +1574,14 @@ namespace TaltaNia
             uint timeSt = startTime * 2 - expandDataInfo.StartPreset;
             uint timeEd = endTime * 2 - expandDataInfo.StartPreset;
             int engine = digiEngineInfo.Engine;
-            int diff = (int)expandDataInfo.LastEngine;
-            int priceDiff = engine - diff;
+            int lastEngine = (int)expandDataInfo.LastEngine;
+            int engineDiff = engine - lastEngine;
             for (int i = 1; i <= digiEngineInfo.Count; i++) {
                 if (position < ExpandDataMax) {
                     if (startTime == 0 || timeSt <= position && position <= timeEd) {
                         int workEngine = engine;
                         if (digiEngineInfo.Count > 1 && i < digiEngineInfo.Count) {
-                            workEngine = diff + priceDiff * i / digiEngineInfo.Count;
+                            workEngine = lastEngine + engineDiff * i / digiEngineInfo.Count;
                         }
 
                         dataList[position].Engine = (ushort)workEngine;
