@@ -1267,23 +1267,23 @@ namespace TaltaNia
                     offset += DigiSpeedInfo.MarshalSize;
                 }
 
-                long time1 = this.driveNoListSpeed[index].Time.Time + diffTime / 2;
+                long dataEndTime = this.driveNoListSpeed[index].Time.Time + diffTime / 2;
                 if (diffTime % 2 != 0) {
                     //最後に半分ののこり
                     //0x80000000のフラグがたっている状況
-                    if ((time1 & 0x80000000) != 0) {
+                    if ((dataEndTime & 0x80000000) != 0) {
                         //フラグを除去して繰り上げる
-                        time1 &= BaseMicro.DigiDataHeadTimeMask;
-                        time1++;
+                        dataEndTime &= BaseMicro.DigiDataHeadTimeMask;
+                        dataEndTime++;
                     }  
                     //0x80000000のフラグがたっていない状況
                     else {
                         //0x80000000のフラグを立てる
-                        time1 |= 0x80000000;
+                        dataEndTime |= 0x80000000;
                     }
                 }
                 //フラグを除去した値が開始時刻より小さい
-                if ((time1 & BaseMicro.DigiDataHeadTimeMask) < startTime) {
+                if ((dataEndTime & BaseMicro.DigiDataHeadTimeMask) < startTime) {
                     return ReturnValue.CreateDefault<Void>(ErrorCode.Argument);
                 }
 
