@@ -1698,28 +1698,28 @@ namespace TaltaNia
                 names[3] = "*";
                 names[5] = "*";
                 string fileName = string.Join("_", names) + ".sdd";
-                string[] path = Directory.GetFiles(folder, fileName);
+                string[] paths = Directory.GetFiles(folder, fileName);
 
                 // ドライブ番号での検索結果が見つからない場合は重複なしで処理を終える
-                if (path.Length == 0) {
+                if (paths.Length == 0) {
                     return ReturnValue.Create<string>(ErrorCode.None, result);
                 }
 
                 // 判読結果ファイル名から通番を取得
-                string[] names2 = Path.GetFileNameWithoutExtension(filePath).Split('_');
-                names2[3] = string.Empty;
-                string numstr = string.Join("_", names2);
-                foreach (string itemPath in path) {
-                    string[] names3 = Path.GetFileNameWithoutExtension(itemPath).Split('_');
-                    names3[3] = string.Empty;
-                    string _numstr = string.Join("_", names3);
+                string[] saveNames = Path.GetFileNameWithoutExtension(filePath).Split('_');
+                saveNames[3] = string.Empty;
+                string numstr = string.Join("_", saveNames);
+                foreach (string itemPath in paths) {
+                    string[] itemNames = Path.GetFileNameWithoutExtension(itemPath).Split('_');
+                    itemNames[3] = string.Empty;
+                    string itemNumstr = string.Join("_", itemNames);
 
                     // 保存先のファイルと見つかった全てのファイルの通番を比較
                     // 大きい値が見つかったら保存先のファイルとして利用する
-                    if (numstr.CompareTo(_numstr) <= 0) {
+                    if (numstr.CompareTo(itemNumstr) <= 0) {
                         result = Path.Combine(Path.GetDirectoryName(itemPath),
                                               Path.GetFileNameWithoutExtension(itemPath));
-                        numstr = _numstr;
+                        numstr = itemNumstr;
                         errCode = ErrorCode.ExistsFile;
                     }
                 }
@@ -1746,17 +1746,17 @@ namespace TaltaNia
                 // 判読結果ファイル名からドライブ番号をキーでファイル検索
                 string[] names = Path.GetFileNameWithoutExtension(filePath).Split('_');
                 names[3] = "*";
-                string wk1 = string.Join("_", names);
-                string wk2 = wk1.Substring(0, wk1.Length - Constants.Files.FileNameOneElementLength) + "*.*";
-                string[] path = Directory.GetFiles(folder, wk2);
+                string workName = string.Join("_", names);
+                string searchPattern = workName.Substring(0, workName.Length - Constants.Files.FileNameOneElementLength) + "*.*";
+                string[] paths = Directory.GetFiles(folder, searchPattern);
 
                 // ドライブ番号での検索結果が見つからない場合は処理を終える
-                if (path.Length == 0) {
+                if (paths.Length == 0) {
                     return ReturnValue.CreateDefault<Void>(ErrorCode.None);
                 }
 
                 // 保存済みファイルの削除
-                foreach (string itemPath in path) {
+                foreach (string itemPath in paths) {
                     try {
                         File.Delete(itemPath);
                     }
