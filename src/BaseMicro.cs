@@ -2117,10 +2117,10 @@ namespace TaltaNia
                 // 指定サイズ分読み込めなかった場合は例外を投げる読み込み処理
                 var readSafeFileStream = new Action<FileStream, byte[], int, int>(
                     (fs, array, offset, count) => {
-                        var readtmp = fs.Read(array, offset, count);
-                        if (readtmp != count) {
+                        var readCount = fs.Read(array, offset, count);
+                        if (readCount != count) {
                             throw new IOException(String.Format("Read size error: request byte count was {0}, but FileStream.Read() returns {1} bytes.",
-                                                                count, readtmp));
+                                                                count, readCount));
                         }
                         return;
                     }
