@@ -2273,8 +2273,8 @@ namespace TaltaNia
 
             try {
                 if (saveOnlineFileList != null) {
-                    foreach (var ss in saveOnlineFileList) {
-                        File.Delete(ss + ".sdd");
+                    foreach (var filePathNoExt in saveOnlineFileList) {
+                        File.Delete(filePathNoExt + ".sdd");
                     }
                 }
             }
