@@ -1903,8 +1903,8 @@ namespace TaltaNia
                         fs.Write(_engineInfoBuff, 0, _engineInfoBuff.Length);
 
                         // 管理情報の書き込み
-                        var _manageInfoBuff1 = manageInfo.ToByteArray();
-                        fs.Write(_manageInfoBuff1, 0, _manageInfoBuff1.Length);
+                        var _manageDataBuff = manageInfo.ToByteArray();
+                        fs.Write(_manageDataBuff, 0, _manageDataBuff.Length);
 
                         // ファイルインフォの書き込み
                         // 速度データ
