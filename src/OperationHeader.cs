@@ -126,8 +126,8 @@ namespace TaltaNia
                 int minute = CommonLib.ReadBcd(RecStartTimestamp[4]);
                 // Byte 5 is a plain binary count of half seconds, not BCD; 0x55 (85) gives 42
                 // seconds and, because it is odd, 500 milliseconds.
-                int second = (int)RecStartTimestamp[5] / 2;
-                int millisecond = ((int)RecStartTimestamp[5] % 2) * 500;
+                int second = RecStartTimestamp[5] / 2;
+                int millisecond = (RecStartTimestamp[5] % 2) * 500;
                 return new DateTime(year, month, day, hour, minute, second, millisecond);
             }
             catch
@@ -151,8 +151,7 @@ namespace TaltaNia
             RecStartTimestamp[4] = CommonLib.ConvertToBcd((byte)(timestamp.Minute));
             // Seconds are stored as half-second units; for example 42.7 s gives 42 * 2 + 700 / 500
             // = 85, so anything under 500 ms is dropped rather than rounded.
-            int tmp = (int)timestamp.Second * 2 + (int)timestamp.Millisecond / 500;
-            RecStartTimestamp[5] = (byte)(tmp);
+            RecStartTimestamp[5] = (byte)(timestamp.Second * 2 + timestamp.Millisecond / 500);
         }
         
         /// <summary>
@@ -168,8 +167,8 @@ namespace TaltaNia
                 int day = CommonLib.ReadBcd(RecEndTimestamp[2]);
                 int hour = CommonLib.ReadBcd(RecEndTimestamp[3]);
                 int minute = CommonLib.ReadBcd(RecEndTimestamp[4]);
-                int second = (int)RecEndTimestamp[5] / 2;
-                int millisecond = ((int)RecEndTimestamp[5] % 2) * 500;
+                int second = RecEndTimestamp[5] / 2;
+                int millisecond = (RecEndTimestamp[5] % 2) * 500;
                 return new DateTime(year, month, day, hour, minute, second, millisecond);
             }
             catch
@@ -191,8 +190,7 @@ namespace TaltaNia
             RecEndTimestamp[2] = CommonLib.ConvertToBcd((byte)(timestamp.Day));
             RecEndTimestamp[3] = CommonLib.ConvertToBcd((byte)(timestamp.Hour));
             RecEndTimestamp[4] = CommonLib.ConvertToBcd((byte)(timestamp.Minute));
-            int tmp = (int)timestamp.Second * 2 + (int)timestamp.Millisecond / 500;
-            RecEndTimestamp[5] = (byte)(tmp);
+            RecEndTimestamp[5] = (byte)(timestamp.Second * 2 + timestamp.Millisecond / 500);
         }
 
         /// <summary>
