@@ -13,7 +13,7 @@ namespace TaltaNia
 
         public MeasurementData()
         {
-            Speed = 65535;
+            Speed = Constants.UnrecordedSpeed;
             Engine = 0;
             Distance = 0;
         }
