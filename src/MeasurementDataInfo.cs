@@ -16,7 +16,7 @@ namespace TaltaNia
         /// The array holds 2592000 half-second samples, that is 15 days at two samples per second.
         /// All of them are allocated up front, so each instance is large.
         /// </summary>
-        public MeasurementData[] DataList = new MeasurementData[2592000];
+        public MeasurementData[] DataList = new MeasurementData[BaseMicro.ExpandDataMax];
 
         /// <summary>
         /// コンストラクタ.
