@@ -198,11 +198,11 @@ namespace TaltaNia
                                         // Each header field is a 2-byte length followed by that
                                         // many bytes; only the length is decoded and the content
                                         // is skipped.
-                                        int Len0 = BitConverter.ToInt16(len.Reverse().ToArray(), 0);
+                                        int driverCodeLen = BitConverter.ToInt16(len.Reverse().ToArray(), 0);
 
                                         //ドライバコード(読み飛ばし)
-                                        seekNo += Len0;
-                                        fsRead.Seek(Len0, System.IO.SeekOrigin.Current);
+                                        seekNo += driverCodeLen;
+                                        fsRead.Seek(driverCodeLen, System.IO.SeekOrigin.Current);
 
                                         //登録カード番号(データ長)
                                         len = new byte[2];
@@ -213,11 +213,11 @@ namespace TaltaNia
                                             throw new System.ApplicationException("登録Noの読み取り指定サイズと、実際に読み取ったサイズが異なる。");
                                         }
                                         seekNo += len.Length;
-                                        int len2 = BitConverter.ToInt16(len.Reverse().ToArray(), 0);
+                                        int cardNoLen = BitConverter.ToInt16(len.Reverse().ToArray(), 0);
 
                                         //登録カード番号(読み飛ばし)
-                                        seekNo += len2;
-                                        fsRead.Seek(len2, System.IO.SeekOrigin.Current);
+                                        seekNo += cardNoLen;
+                                        fsRead.Seek(cardNoLen, System.IO.SeekOrigin.Current);
 
                                         //運行区域名(データ長)
                                         len = new byte[2];
@@ -228,11 +228,11 @@ namespace TaltaNia
                                             throw new System.ApplicationException("運行区域名の読み取り指定サイズと、実際に読み取ったサイズが異なる。");
                                         }
                                         seekNo += len.Length;
-                                        int len3 = BitConverter.ToInt16(len.Reverse().ToArray(), 0);
+                                        int areaNameLen = BitConverter.ToInt16(len.Reverse().ToArray(), 0);
 
                                         //運行区域名(読み飛ばし)
-                                        seekNo += len3;
-                                        fsRead.Seek(len3, System.IO.SeekOrigin.Current);
+                                        seekNo += areaNameLen;
+                                        fsRead.Seek(areaNameLen, System.IO.SeekOrigin.Current);
 
                                         // The 4 trailing checksum bytes belong to the header and
                                         // are counted so the rewind on the next line lands on the
@@ -282,14 +282,14 @@ namespace TaltaNia
                                 // written from this file are left in place.
                                 flag = true;
 
-                                string str = System.IO.Path.ChangeExtension(filePath, ".eudf");
+                                string eudfPath = System.IO.Path.ChangeExtension(filePath, ".eudf");
 
-                                if (System.IO.File.Exists(str))
+                                if (System.IO.File.Exists(eudfPath))
                                 {
-                                    System.IO.File.Delete(str);
+                                    System.IO.File.Delete(eudfPath);
                                 }
 
-                                System.IO.File.Move(filePath, str);
+                                System.IO.File.Move(filePath, eudfPath);
                             }
                         }
                     }
