@@ -255,8 +255,8 @@ namespace TaltaNia
                 long displayStartTimestamp = 0;
                 long displayEndTimestamp = 0;
 
-                bool b1 = true;
-                bool b2 = false;
+                bool isDistanceRising = true;
+                bool isDistanceFound = false;
 
                 DateTime displayStartTime;
                 DateTime displayEndTime;
@@ -545,7 +545,7 @@ namespace TaltaNia
 
                         // Zero distances count as missing only after the first nonzero distance;
                         // from then on they are replaced by the last distance seen.
-                        if (b2)
+                        if (isDistanceFound)
                         {
                             if (ret.Value.Min.Distance == 0)
                             {
@@ -565,7 +565,7 @@ namespace TaltaNia
                         }
                         else if (ret.Value.Min.Distance != 0)
                         {
-                            b2 = true;
+                            isDistanceFound = true;
                             lastDistance = ret.Value.Max.Distance != 0 ? ret.Value.Max.Distance : ret.Value.Min.Distance;
                         }
 
@@ -585,7 +585,7 @@ namespace TaltaNia
                                 {
                                     y[0] = start;
                                     y[1] = end2;
-                                    b1 = true;
+                                    isDistanceRising = true;
                                 }
                                 else
                                 {
@@ -599,7 +599,7 @@ namespace TaltaNia
                                     }
 
                                     y[1] = 50;
-                                    b1 = false;
+                                    isDistanceRising = false;
                                 }
                             }
                             else
@@ -611,7 +611,7 @@ namespace TaltaNia
                                     {
                                         y[1] = 100 - start;
                                         y[0] = 100 - end2;
-                                        b1 = false;
+                                        isDistanceRising = false;
                                     }
                                     else
                                     {
@@ -625,7 +625,7 @@ namespace TaltaNia
                                         }
 
                                         y[0] = 0;
-                                        b1 = true;
+                                        isDistanceRising = true;
                                     }
                                 }
 
@@ -634,7 +634,7 @@ namespace TaltaNia
                                 {
                                     y[0] = 100 - start;
                                     y[1] = 100 - end2;
-                                    b1 = true;
+                                    isDistanceRising = true;
                                 }
                             }
                         }
@@ -644,13 +644,13 @@ namespace TaltaNia
                             {
                                 y[0] = 0;
                                 y[1] = 50;
-                                b1 = true;
+                                isDistanceRising = true;
                             }
                             else if (end2 >= 50)
                             {
                                 y[0] = 0;
                                 y[1] = 50;
-                                b1 = false;
+                                isDistanceRising = false;
                             }
                             else
                             {
@@ -664,18 +664,18 @@ namespace TaltaNia
                                 }
 
                                 y[0] = 0;
-                                b1 = true;
+                                isDistanceRising = true;
                             }
                         }
 
                         // 過去の情報を反映
                         if (isFirstComplete)
                         {
-                            if (b1 && lastDistanceHi < y[0])
+                            if (isDistanceRising && lastDistanceHi < y[0])
                             {
                                 y[0] = lastDistanceHi;
                             }
-                            else if (!b1 && lastDistanceLo > y[1])
+                            else if (!isDistanceRising && lastDistanceLo > y[1])
                             {
                                 y[1] = lastDistanceLo;
                             }
