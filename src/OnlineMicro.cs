@@ -641,11 +641,11 @@ namespace TaltaNia
 
                                 //デジタコ速度データか、それ以外か判定する
                                 int dataSize = 0;
-                                byte[] DataType = new byte[1];
-                                readWrapper(sudfFile, DataType, 0, DataType.Length);
+                                byte[] dataTypeBuf = new byte[1];
+                                readWrapper(sudfFile, dataTypeBuf, 0, dataTypeBuf.Length);
                                 // Only blocks with data type 0xFA are noise-filtered and rewritten
                                 // in place; all other blocks are skipped by their declared size.
-                                if (DataType[0] == 0xFA)
+                                if (dataTypeBuf[0] == 0xFA)
                                 {
                                     //データ種別情報を取ったら以下の情報はSkip。データ超過３種類の情報もSkip
                                     sudfFile.Seek(24, SeekOrigin.Current);// 24byte
