@@ -411,7 +411,7 @@ namespace TaltaNia
                 displayEndTimestamp *= 2;
 
                 drawScope = 0;
-                gridWidth2 = (int)condition.GraphWidth;
+                gridWidth2 = condition.GraphWidth;
 
                 passedTimestamp = this.driveData.OptionData.RecStopTimestamp;
                 if (end.Date == passedTimestamp.Date)
@@ -422,25 +422,25 @@ namespace TaltaNia
                         // first sample of the range; for example with a stop at sample 1000, Scope
                         // 120 and the range starting at sample 0, this gives (1000 - 40 + 120) /
                         // 120 = 9 columns.
-                        gridWidth2 = (int)((displayEndTimestamp - displayEndTimestamp % (int)condition.Scope + (int)condition.Scope - (utcOffset - startDataOffset)) / condition.Scope);
+                        gridWidth2 = (int)((displayEndTimestamp - displayEndTimestamp % condition.Scope + condition.Scope - (utcOffset - startDataOffset)) / condition.Scope);
                     }
                     else
                     {
-                        gridWidth2 = (int)(condition.GraphWidth - ((utcOffset - startDataOffset + (int)condition.Scope * condition.GraphWidth - (displayEndTimestamp - displayEndTimestamp % (int)condition.Scope + (int)condition.Scope)) / condition.Scope));
+                        gridWidth2 = (int)(condition.GraphWidth - ((utcOffset - startDataOffset + condition.Scope * condition.GraphWidth - (displayEndTimestamp - displayEndTimestamp % condition.Scope + condition.Scope)) / condition.Scope));
                     }
                 }
 
                 if (gridWidth2 > condition.GraphWidth)
                 {
-                    gridWidth2 = (int)condition.GraphWidth;
+                    gridWidth2 = condition.GraphWidth;
                 }
 
                 // 開始調整.
                 if (utcOffset - startDataOffset < displayStartTimestamp)
                 {
-                    drawScope = (int)(displayStartTimestamp - displayStartTimestamp % (int)condition.Scope - (utcOffset - startDataOffset));
-                    drawScope /= (int)condition.Scope;
-                    utcOffset = (int)(displayStartTimestamp - displayStartTimestamp % (int)condition.Scope + startDataOffset);
+                    drawScope = (int)(displayStartTimestamp - displayStartTimestamp % condition.Scope - (utcOffset - startDataOffset));
+                    drawScope /= condition.Scope;
+                    utcOffset = (int)(displayStartTimestamp - displayStartTimestamp % condition.Scope + startDataOffset);
                 }
                 else
                 {
@@ -451,7 +451,7 @@ namespace TaltaNia
                 if (condition.GraphMode < GraphMode.EightHour && gridWidth2 < condition.GraphWidth)
                 {
                     DisplayScope dispScope = condition.GraphMode == GraphMode.FourMinute ? DisplayScope.Sec0_5 : DisplayScope.Sec1_5;
-                    if (GetDispRangeGraphData(utcOffset + (gridWidth2 - drawScope) * (int)condition.Scope, dispScope).ReturnCode == ErrorCode.None)
+                    if (GetDispRangeGraphData(utcOffset + (gridWidth2 - drawScope) * condition.Scope, dispScope).ReturnCode == ErrorCode.None)
                     {
                         gridWidth2++;
                     }
@@ -468,7 +468,7 @@ namespace TaltaNia
                     if (condition.GraphMode == GraphMode.TwentyFourHour)
                     {
                         ret = GetDispRangeGraphData(utcOffset, (DisplayScope)condition.Scope);
-                        utcOffset += (int)condition.Scope;
+                        utcOffset += condition.Scope;
                     }
 
                     // グラフ 8時間
@@ -476,7 +476,7 @@ namespace TaltaNia
                     else if (condition.GraphMode == GraphMode.EightHour)
                     {
                         ret = GetDispRangeGraphData(utcOffset, (DisplayScope)condition.Scope);
-                        utcOffset += (int)condition.Scope;
+                        utcOffset += condition.Scope;
                     }
 
                     // グラフ 12分
@@ -484,7 +484,7 @@ namespace TaltaNia
                     else if (condition.GraphMode == GraphMode.TwelveMinute)
                     {
                         ret = GetDispRangeGraphData(utcOffset, DisplayScope.Sec1_5);
-                        utcOffset += (int)condition.Scope;
+                        utcOffset += condition.Scope;
                     }
 
                     // グラフ 4分
@@ -492,7 +492,7 @@ namespace TaltaNia
                     else
                     {
                         ret = GetDispRangeGraphData(utcOffset, DisplayScope.Sec0_5);
-                        utcOffset += (int)condition.Scope;
+                        utcOffset += condition.Scope;
                     }
 
                     if (ret.ReturnCode == ErrorCode.None)
