@@ -306,13 +306,13 @@ namespace TaltaNia
 
                                     if (type == DataType.DigiTacho)
                                     {
-                                        AddReadFileInfoList("DIGI_SPDDAT");
-                                        AddListFileBuf("DIGI_SPDDAT", floderBuf);
+                                        AddReadFileInfoList(FileNameSpeed);
+                                        AddListFileBuf(FileNameSpeed, floderBuf);
                                     }
                                     else if (type == DataType.RevoTacho)
                                     {
-                                        AddReadFileInfoList("DIGI_ENGDAT");
-                                        AddListFileBuf("DIGI_ENGDAT", floderBuf); 
+                                        AddReadFileInfoList(FileNameEngine);
+                                        AddListFileBuf(FileNameEngine, floderBuf); 
                                     }
                                     else
                                     {
@@ -452,7 +452,7 @@ namespace TaltaNia
         /// <param name="addBuf">追加するバイナリ</param>
         private void AddListFileBuf(string fileName, byte[] addBuf)
         {
-            if (fileName == "DIGI_SPDDAT")
+            if (fileName == FileNameSpeed)
             {
                 // The dump grows by reallocation on every block, so the copy cost rises with the
                 // number of blocks appended.
@@ -467,7 +467,7 @@ namespace TaltaNia
                 // first; otherwise the result is null.
                 readFileInfoList.FirstOrDefault(x => x.FileName == fileName).Size = (uint)speedDump.Length;
             }
-            else if (fileName == "DIGI_ENGDAT")
+            else if (fileName == FileNameEngine)
             {
                 if (engineDump == null)
                 {
