@@ -92,7 +92,7 @@ namespace TaltaNia
 
             // A speed of 65535 marks a sample with no record. Min starts at 65535 and Max at 0 so
             // that the first valid sample replaces both.
-            if (65535 != measurementDataInfo.DataList[offset].Speed)
+            if (Constants.UnrecordedSpeed != measurementDataInfo.DataList[offset].Speed)
             {
                 rangeData.Min.Speed = measurementDataInfo.DataList[offset].Speed;
                 rangeData.Max.Speed = measurementDataInfo.DataList[offset].Speed;
@@ -115,7 +115,7 @@ namespace TaltaNia
             long endOffset = Math.Min(offset + (int)scope, measurementDataInfo.DataList.LongLength);
             for (int i = 1; offset + i < endOffset; i++)
             {
-                if (65535 != measurementDataInfo.DataList[offset + i].Speed)
+                if (Constants.UnrecordedSpeed != measurementDataInfo.DataList[offset + i].Speed)
                 {
                     // A block counts as valid as soon as any one of its samples has a speed
                     // recorded.
