@@ -100,10 +100,10 @@ namespace TaltaNia
                 string[] sudfPaths = new string[] { };
                 foreach (string folderPath in ConfigData.Settings.Path.readFolderPaths)
                 {
-                    string[] deleteSudfPaths = Directory.GetFiles(folderPath, "*.sudf");
+                    string[] folderSudfPaths = Directory.GetFiles(folderPath, "*.sudf");
                     int curLen = sudfPaths.Length;
-                    Array.Resize(ref sudfPaths, curLen + deleteSudfPaths.Length);
-                    Array.Copy(deleteSudfPaths, 0, sudfPaths, curLen, deleteSudfPaths.Length);
+                    Array.Resize(ref sudfPaths, curLen + folderSudfPaths.Length);
+                    Array.Copy(folderSudfPaths, 0, sudfPaths, curLen, folderSudfPaths.Length);
                 }
 
                 List<OnlineFolderOperationHeader> onlineFolderOprHeaderList = new List<OnlineFolderOperationHeader>();
@@ -486,22 +486,22 @@ namespace TaltaNia
             {
                 Log.MethodStart();
                 //HDigiTacho解析済みファイルを検索する
-                string[] sudfPaths = new string[] { };
+                string[] mudfPaths = new string[] { };
                 foreach (string deviceFolderPath in ConfigData.Settings.Path.readFolderPaths)
                 {
                     // Only files that division renamed to .MUDF are renamed again, this time to
                     // .hudf; a name that already exists makes File.Move throw.
-                    string[] deleteSudfPaths = Directory.GetFiles(deviceFolderPath, "*.MUDF");
-                    int curLen = sudfPaths.Length;
-                    Array.Resize(ref sudfPaths, curLen + deleteSudfPaths.Length);
-                    Array.Copy(deleteSudfPaths, 0, sudfPaths, curLen, deleteSudfPaths.Length);
+                    string[] folderMudfPaths = Directory.GetFiles(deviceFolderPath, "*.MUDF");
+                    int curLen = mudfPaths.Length;
+                    Array.Resize(ref mudfPaths, curLen + folderMudfPaths.Length);
+                    Array.Copy(folderMudfPaths, 0, mudfPaths, curLen, folderMudfPaths.Length);
                 }
 
                 //デジタコ解析済みの拡張子はリネーム
-                foreach (string sudfPath in sudfPaths)
+                foreach (string mudfPath in mudfPaths)
                 {
-                    string hudfPath = Path.ChangeExtension(sudfPath, ".hudf");
-                    File.Move(sudfPath, hudfPath);
+                    string hudfPath = Path.ChangeExtension(mudfPath, ".hudf");
+                    File.Move(mudfPath, hudfPath);
                 }
             }
             finally
@@ -535,10 +535,10 @@ namespace TaltaNia
                     PathSettings pathSettings = ConfigData.Settings.Path;
                     foreach (string deviceFolderPath in pathSettings.readFolderPaths)
                     {
-                        string[] deleteSudfPaths = Directory.GetFiles(deviceFolderPath, "*.sudf");
+                        string[] folderSudfPaths = Directory.GetFiles(deviceFolderPath, "*.sudf");
                         int curLen = sudfPaths.Length;
-                        Array.Resize(ref sudfPaths, curLen + deleteSudfPaths.Length);
-                        Array.Copy(deleteSudfPaths, 0, sudfPaths, curLen, deleteSudfPaths.Length);
+                        Array.Resize(ref sudfPaths, curLen + folderSudfPaths.Length);
+                        Array.Copy(folderSudfPaths, 0, sudfPaths, curLen, folderSudfPaths.Length);
                     }
 
                     // ファイルからデータ取得
