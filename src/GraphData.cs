@@ -241,7 +241,7 @@ namespace TaltaNia
                 int drawScope = 0;
                 int startDataOffset = 0;
                 int utcOffset = 0;
-                int gridWidth2 = 0;
+                int drawWidth = 0;
 
                 long lastSpeedLo = 0;
                 long lastSpeedHi = 0;
@@ -411,7 +411,7 @@ namespace TaltaNia
                 displayEndTimestamp *= 2;
 
                 drawScope = 0;
-                gridWidth2 = condition.GraphWidth;
+                drawWidth = condition.GraphWidth;
 
                 passedTimestamp = this.driveData.OptionData.RecStopTimestamp;
                 if (end.Date == passedTimestamp.Date)
@@ -422,17 +422,17 @@ namespace TaltaNia
                         // first sample of the range; for example with a stop at sample 1000, Scope
                         // 120 and the range starting at sample 0, this gives (1000 - 40 + 120) /
                         // 120 = 9 columns.
-                        gridWidth2 = (int)((displayEndTimestamp - displayEndTimestamp % condition.Scope + condition.Scope - (utcOffset - startDataOffset)) / condition.Scope);
+                        drawWidth = (int)((displayEndTimestamp - displayEndTimestamp % condition.Scope + condition.Scope - (utcOffset - startDataOffset)) / condition.Scope);
                     }
                     else
                     {
-                        gridWidth2 = (int)(condition.GraphWidth - ((utcOffset - startDataOffset + condition.Scope * condition.GraphWidth - (displayEndTimestamp - displayEndTimestamp % condition.Scope + condition.Scope)) / condition.Scope));
+                        drawWidth = (int)(condition.GraphWidth - ((utcOffset - startDataOffset + condition.Scope * condition.GraphWidth - (displayEndTimestamp - displayEndTimestamp % condition.Scope + condition.Scope)) / condition.Scope));
                     }
                 }
 
-                if (gridWidth2 > condition.GraphWidth)
+                if (drawWidth > condition.GraphWidth)
                 {
-                    gridWidth2 = condition.GraphWidth;
+                    drawWidth = condition.GraphWidth;
                 }
 
                 // 開始調整.
@@ -448,18 +448,18 @@ namespace TaltaNia
                 }
 
                 // 終了調整.
-                if (condition.GraphMode < GraphMode.EightHour && gridWidth2 < condition.GraphWidth)
+                if (condition.GraphMode < GraphMode.EightHour && drawWidth < condition.GraphWidth)
                 {
                     DisplayScope dispScope = condition.GraphMode == GraphMode.FourMinute ? DisplayScope.Sec0_5 : DisplayScope.Sec1_5;
-                    if (GetDispRangeGraphData(utcOffset + (gridWidth2 - drawScope) * condition.Scope, dispScope).ReturnCode == ErrorCode.None)
+                    if (GetDispRangeGraphData(utcOffset + (drawWidth - drawScope) * condition.Scope, dispScope).ReturnCode == ErrorCode.None)
                     {
-                        gridWidth2++;
+                        drawWidth++;
                     }
                 }
 
                 // Each loop step reads Scope samples and draws one column at x = i; columns with
                 // no speed record are skipped.
-                for (i = drawScope; i <= gridWidth2 - 1; i++)
+                for (i = drawScope; i <= drawWidth - 1; i++)
                 {
                     ReturnValue<DispRangeGraphData> ret;
 
