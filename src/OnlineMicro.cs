@@ -771,7 +771,7 @@ namespace TaltaNia
 
                 int readIndex = 0;
                 int getDataIndex = 0;
-                int maxChangeDataIndex = 0;
+                int nextDataIndex = 0;
                 while (readIndex < buf.Length)
                 {
                     //1ブロックヘッダーが混じっているか
@@ -792,18 +792,18 @@ namespace TaltaNia
                     if (buf[readIndex + 1] == 0x00 || buf[readIndex + 1] == 0x01)
                     {
                         //変化後のデータ
-                        maxChangeDataIndex = readIndex + 4;
+                        nextDataIndex = readIndex + 4;
                         ushort nextSpeedData;
                         //もし、次のデータが残り4byteもない場合、次のデータを見ない。
-                        if (maxChangeDataIndex >= buf.Length ||
-                            IsDataHeader1(buf, maxChangeDataIndex) ||
-                            IsDataHeader2(buf, maxChangeDataIndex))
+                        if (nextDataIndex >= buf.Length ||
+                            IsDataHeader1(buf, nextDataIndex) ||
+                            IsDataHeader2(buf, nextDataIndex))
                         {
                             nextSpeedData = 0;
                         }
-                        else if (buf[maxChangeDataIndex + 1] == 0x00 || buf[maxChangeDataIndex + 1] == 0x01)
+                        else if (buf[nextDataIndex + 1] == 0x00 || buf[nextDataIndex + 1] == 0x01)
                         {
-                            nextSpeedData = getSpeedData(buf, maxChangeDataIndex, 4, 2);
+                            nextSpeedData = getSpeedData(buf, nextDataIndex, 4, 2);
                         }
                         else
                         {
