@@ -572,30 +572,30 @@ namespace TaltaNia
                         // Distance is drawn as a sawtooth: (Distance/10) mod 100 gives 0–99,
                         // folded into 0–50 so it rises then falls. For example 12340 gives 34 and
                         // 12370 gives 37.
-                        int start = (int)Math.Round((ret.Value.Min.Distance / 10d) % 100d);
-                        int end2 = (int)Math.Round((ret.Value.Max.Distance / 10d) % 100d);
+                        int distanceStart = (int)Math.Round((ret.Value.Min.Distance / 10d) % 100d);
+                        int distanceEnd = (int)Math.Round((ret.Value.Max.Distance / 10d) % 100d);
 
                         // Both ends are in the same 1000-unit step; otherwise the column covers a
                         // wrap and is drawn over the full 0–50 height.
                         if (ret.Value.Min.Distance / 1000 == ret.Value.Max.Distance / 1000)
                         {
-                            if (start < 50)
+                            if (distanceStart < 50)
                             {
-                                if (end2 <= 50)
+                                if (distanceEnd <= 50)
                                 {
-                                    y[0] = start;
-                                    y[1] = end2;
+                                    y[0] = distanceStart;
+                                    y[1] = distanceEnd;
                                     isDistanceRising = true;
                                 }
                                 else
                                 {
-                                    if (100 - end2 > start)
+                                    if (100 - distanceEnd > distanceStart)
                                     {
-                                        y[0] = start;
+                                        y[0] = distanceStart;
                                     }
                                     else
                                     {
-                                        y[0] = 100 - end2;
+                                        y[0] = 100 - distanceEnd;
                                     }
 
                                     y[1] = 50;
@@ -607,21 +607,21 @@ namespace TaltaNia
                                 // 正方向
                                 if (condition.Target == DrawTarget.Display)
                                 {
-                                    if (end2 >= 50)
+                                    if (distanceEnd >= 50)
                                     {
-                                        y[1] = 100 - start;
-                                        y[0] = 100 - end2;
+                                        y[1] = 100 - distanceStart;
+                                        y[0] = 100 - distanceEnd;
                                         isDistanceRising = false;
                                     }
                                     else
                                     {
-                                        if (end2 > 100 - start)
+                                        if (distanceEnd > 100 - distanceStart)
                                         {
-                                            y[1] = end2;
+                                            y[1] = distanceEnd;
                                         }
                                         else
                                         {
-                                            y[1] = 100 - start;
+                                            y[1] = 100 - distanceStart;
                                         }
 
                                         y[0] = 0;
@@ -632,21 +632,21 @@ namespace TaltaNia
                                 // 逆方向
                                 else
                                 {
-                                    y[0] = 100 - start;
-                                    y[1] = 100 - end2;
+                                    y[0] = 100 - distanceStart;
+                                    y[1] = 100 - distanceEnd;
                                     isDistanceRising = true;
                                 }
                             }
                         }
                         else
                         {
-                            if (start < 50)
+                            if (distanceStart < 50)
                             {
                                 y[0] = 0;
                                 y[1] = 50;
                                 isDistanceRising = true;
                             }
-                            else if (end2 >= 50)
+                            else if (distanceEnd >= 50)
                             {
                                 y[0] = 0;
                                 y[1] = 50;
@@ -654,13 +654,13 @@ namespace TaltaNia
                             }
                             else
                             {
-                                if (end2 > 100 - start)
+                                if (distanceEnd > 100 - distanceStart)
                                 {
-                                    y[1] = end2;
+                                    y[1] = distanceEnd;
                                 }
                                 else
                                 {
-                                    y[1] = 100 - start;
+                                    y[1] = 100 - distanceStart;
                                 }
 
                                 y[0] = 0;
