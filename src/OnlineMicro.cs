@@ -777,14 +777,14 @@ namespace TaltaNia
                     //1ブロックヘッダーが混じっているか
                     if (IsDataHeader1(buf, readIndex))
                     {
-                        readIndex += 32;
+                        readIndex += DigiSpeedHeader1Info.MarshalSize;
                         continue;
                     }
 
                     //2ブロックヘッダーが混じっているか
                     if (IsDataHeader2(buf, readIndex))
                     {
-                        readIndex += 16;
+                        readIndex += DigiSpeedHeader2Info.MarshalSize;
                         continue;
                     }
 
@@ -818,11 +818,11 @@ namespace TaltaNia
                         {
                             backSpeedData = 0;
                         }
-                        else if (readIndex - 32 >= 0 && IsDataHeader1(buf, readIndex - 32))
+                        else if (readIndex - DigiSpeedHeader1Info.MarshalSize >= 0 && IsDataHeader1(buf, readIndex - DigiSpeedHeader1Info.MarshalSize))
                         {
                             backSpeedData = 0;
                         }
-                        else if (readIndex - 16 >= 0 && IsDataHeader2(buf, readIndex - 16))
+                        else if (readIndex - DigiSpeedHeader2Info.MarshalSize >= 0 && IsDataHeader2(buf, readIndex - DigiSpeedHeader2Info.MarshalSize))
                         {
                             backSpeedData = 0;
                         }
