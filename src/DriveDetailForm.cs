@@ -1400,17 +1400,17 @@ namespace TaltaNia
                 if (convertScope == 1 || convertScope == 3)
                 {
                     lblGuideTimeMin.Text = guideLineTime.ToString("HH:mm:ss.f");
-                    var time2 = 0;
+                    var pixelMilliseconds = 0;
                     if (convertScope == 3)
                     {
-                        // A 12-minute pixel covers 1.5 s, shown as start and start + 1.0 s. time2
-                        // = 3 * 500 = 1500 ms lets a pixel that begins just before the record
-                        // start still show values.
+                        // A 12-minute pixel covers 1.5 s, shown as start and start + 1.0 s.
+                        // pixelMilliseconds = 3 * 500 = 1500 ms lets a pixel that begins just
+                        // before the record start still show values.
                         lblGuideTimeMax.Text = guideLineTime.AddSeconds(1.0).ToString("HH:mm:ss.f");
-                        time2 = convertScope * 500;
+                        pixelMilliseconds = convertScope * 500;
                     }
 
-                    if (DriveData.OptionData.RecStartTimestamp <= guideLineTime.AddMilliseconds(time2) && DriveData.OptionData.RecStopTimestamp >= guideLineTime && retV.ReturnCode == ErrorCode.Success)
+                    if (DriveData.OptionData.RecStartTimestamp <= guideLineTime.AddMilliseconds(pixelMilliseconds) && DriveData.OptionData.RecStopTimestamp >= guideLineTime && retV.ReturnCode == ErrorCode.Success)
                     {
                         // 開始時刻-距離-速度-回転数
                         lblGuideDistMin.Text = ((decimal)retV.Value.Min.Distance / 100).ToString("0.00") + "km";
@@ -1634,14 +1634,14 @@ namespace TaltaNia
                     // zero-thickness white series so they are not left without any series.
                     if (distGraphL.ChartGroups.Group0.ChartData.SeriesList.Count == 0)
                     {
-                        ChartDataSeries cds2 = new ChartDataSeries();
-                        cds2.SymbolStyle.Shape = SymbolShapeEnum.None;
-                        cds2.LineStyle.Color = Color.White;
-                        cds2.LineStyle.Thickness = 0;
-                        cds2.X.CopyDataIn(new int[2]);
-                        cds2.Y.CopyDataIn(new double[2]);
-                        distGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(cds2);
-                        revoGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(cds2);
+                        ChartDataSeries blankSeries = new ChartDataSeries();
+                        blankSeries.SymbolStyle.Shape = SymbolShapeEnum.None;
+                        blankSeries.LineStyle.Color = Color.White;
+                        blankSeries.LineStyle.Thickness = 0;
+                        blankSeries.X.CopyDataIn(new int[2]);
+                        blankSeries.Y.CopyDataIn(new double[2]);
+                        distGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(blankSeries);
+                        revoGraphL.ChartGroups.Group0.ChartData.SeriesList.Add(blankSeries);
                     }
 
                     return;
